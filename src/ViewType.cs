@@ -1,0 +1,3 @@
+namespace DevExpress.XtraCharts {
+	public enum ViewType { Bar, StackedBar, FullStackedBar, Point, Line, Pie, Stock, CandleStick }
+}
