@@ -48,7 +48,7 @@ namespace DevExpress.XtraCharts.Native {
 			series = new SeriesCollection(this);
 			legend = new Legend(this);
 			titles = new ChartTitleCollection(this);
-			border = new InsideRectangularBorder(this, true);
+			border = new InsideRectangularBorder(this, true, Color.Empty);
 			fillStyle = new RectangleFillStyle(this);
 			backImage = new BackgroundImage(this);
 			dateTimeOptions = new DateTimeOptions(this);
