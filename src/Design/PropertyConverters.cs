@@ -246,7 +246,7 @@ namespace DevExpress.XtraCharts.Design {
 					names = new string[seriesBase.View.PointDimension + 1];
 					names[0] = ChartLocalizer.GetString(ChartStringId.ArgumentMember);
 					for (int i = 1; i <= seriesBase.View.PointDimension; i++)
-						names[i] = (string)ChartDesignHelper.InvokeMethod(seriesBase.View, "GetValueCaption", i - 1);
+						names[i] = (string)ChartDesignHelper.InvokeMethod(seriesBase.View, "GetValueCaption", new object[] { i - 1 });
 				}
 			}
 		}

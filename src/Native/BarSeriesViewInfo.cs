@@ -1,10 +1,8 @@
 using System;
 using System.Collections;
 using System.Drawing;
-using DevExpress.Data;
 using DevExpress.XtraCharts.Native;
 using DevExpress.XtraCharts.Localization;
-using DevExpress.Utils.Serializing;
 
 namespace DevExpress.XtraCharts.Native {
 	/// <summary>

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Drawing.Design;
 
 using DevExpress.Utils;
-using DevExpress.Utils.Design;
 using DevExpress.XtraCharts.Design;
 
 namespace DevExpress.XtraCharts.Native {

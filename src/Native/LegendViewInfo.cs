@@ -3,10 +3,7 @@ namespace DevExpress.XtraCharts.Native {
 	using System.Drawing.Design;
 
 	using DevExpress.XtraCharts;
-	using DevExpress.XtraCharts.Delegates;
 
-	using DevExpress.Like.XtraPrinting;
-	using DevExpress.Like.XtraPrinting.Native;
 	using System.Diagnostics;
 
 	#region LegendViewInfo

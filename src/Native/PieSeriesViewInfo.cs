@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 
 using DevExpress.XtraCharts.Localization;
-using DevExpress.XtraCharts.Designer.Localization;
 #endregion
 
 namespace DevExpress.XtraCharts.Native {

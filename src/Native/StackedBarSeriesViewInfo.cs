@@ -1,11 +1,8 @@
 using System.Drawing;
 using System.Windows.Forms;
-using DevExpress.Utils.Serializing;
-using DevExpress.Data;
 
 using DevExpress.XtraCharts.Native;
 using DevExpress.XtraCharts.Localization;
-using DevExpress.Utils.Drawing;
 namespace DevExpress.XtraCharts.Native {
 	/// <summary>
 	/// Takes bar extents from the stacked value cache instead of the raw point values.

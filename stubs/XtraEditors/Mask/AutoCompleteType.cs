@@ -1,0 +1,9 @@
+// Stand-in for the editor library's mask auto-complete modes.
+namespace DevExpress.XtraEditors.Mask {
+	public enum AutoCompleteType {
+		Default,
+		None,
+		Strong,
+		Optimistic
+	}
+}

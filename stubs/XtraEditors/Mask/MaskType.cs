@@ -1,0 +1,10 @@
+// Stand-in for the editor library's kinds of input masks.
+namespace DevExpress.XtraEditors.Mask {
+	public enum MaskType {
+		None,
+		Numeric,
+		DateTime,
+		RegEx,
+		Simple
+	}
+}
