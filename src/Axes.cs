@@ -54,6 +54,33 @@ namespace DevExpress.XtraCharts {
             return Diagram.Chart.QuScale[qualitativeValue];
         }
     }
+    [DesignerSerializer("DevExpress.XtraCharts.Design.ChartItemSerializer,DevExpress.XtraCharts.v6.1", "System.ComponentModel.Design.Serialization.CodeDomSerializer")]
+    public sealed class AxisY : Axis {
+        protected override Axis PerpendicularAxis { get { return Diagram.AxisX; } }
+        internal AxisY(XYDiagram diagram) : base(diagram) { }
+
+        protected override AxisViewData CreateViewData() { return new AxisYViewData(this); }
+        protected override InterlacedAreasViewInfo CreateInterlacedViewInfo() { return new InterlacedAreasYViewInfo(this); }
+        protected override AxisViewInfo CreateViewInfo() { return new AxisYViewInfo(this); }
+
+        protected override Tickmarks CreateTickmarks() { return new TickmarksY(this); }
+        protected override AxisTitle CreateAxisTitle() { return new AxisTitleY(this); }
+        protected override AxisRange CreateAxisRange() { return new AxisYRange(this); }
+        protected override GridLines CreateGridLines() { return new GridLinesY(this); }
+
+        protected internal override bool Vertical { get { return !Diagram.Rotated; } }
+
+        // The axis' own direction is the diagram's value direction, so argument and value swap.
+        protected internal override Point GetScreenPoint(double axisArgument, double axisValue, int axisSelfOffset, int axisNormalOffset) {
+            return Diagram.GetScreenPoint(axisValue, axisArgument, axisNormalOffset, axisSelfOffset);
+        }
+
+        protected override ChartElement CreateObjectForClone() {
+            return new AxisY(null);
+        }
+
+        protected internal override ScaleType ScaleType { get { return ScaleType.Numerical; } }
+    }
     public class InvalidScaleTypeException : System.Exception {
         public InvalidScaleTypeException(string message) : base(message){
         }

@@ -1,0 +1,3 @@
+namespace DevExpress.XtraCharts {
+	public enum DateTimeMeasureUnit { Year, Month, Day, Hour, Minute, Second }
+}

@@ -1,0 +1,3 @@
+namespace DevExpress.XtraCharts {
+	public enum NumericFormat { General, Scientific, Fixed, Currency, Percent, Number }
+}
