@@ -1,0 +1,8 @@
+namespace DevExpress.XtraCharts {
+	public enum ChartTitleDockStyle {
+		Top,
+		Bottom,
+		Left,
+		Right
+	}
+}

@@ -1,0 +1,9 @@
+namespace DevExpress.XtraCharts {
+	public enum LegendAlignmentHorizontal {
+		LeftOutside,
+		Left,
+		Center,
+		Right,
+		RightOutside
+	}
+}

@@ -1,0 +1,9 @@
+namespace DevExpress.XtraCharts {
+	public enum LegendAlignmentVertical {
+		TopOutside,
+		Top,
+		Center,
+		Bottom,
+		BottomOutside
+	}
+}

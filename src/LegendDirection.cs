@@ -1,0 +1,8 @@
+namespace DevExpress.XtraCharts {
+	public enum LegendDirection {
+		TopToBottom,
+		BottomToTop,
+		LeftToRight,
+		RightToLeft
+	}
+}
