@@ -1,0 +1,3 @@
+namespace DevExpress.XtraCharts {
+	public enum MarkerKind { Square, Diamond, Triangle, InvertedTriangle, Circle, Plus, Cross, Star, Pentagon, Hexagon }
+}

@@ -1,0 +1,3 @@
+namespace DevExpress.XtraCharts {
+	public enum RectangleGradientMode { TopToBottom, BottomToTop, LeftToRight, RightToLeft, FromCenterHorizontal, ToCenterHorizontal, FromCenterVertical, ToCenterVertical }
+}
