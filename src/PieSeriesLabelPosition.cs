@@ -1,0 +1,7 @@
+namespace DevExpress.XtraCharts {
+	public enum PieSeriesLabelPosition {
+		Inside,
+		Outside,
+		TwoColumns
+	}
+}

@@ -1,0 +1,7 @@
+namespace DevExpress.XtraCharts {
+	public enum StockType {
+		Open,
+		Close,
+		Both
+	}
+}
