@@ -1,0 +1,3 @@
+namespace DevExpress.XtraCharts {
+	public enum BarSeriesLabelPosition { Top, Center }
+}

@@ -1,0 +1,3 @@
+namespace DevExpress.XtraCharts {
+	public enum DataFilterCondition { Equal, NotEqual, Greater, GreaterOrEqual, Less, LessOrEqual }
+}

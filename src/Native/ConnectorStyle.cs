@@ -1,0 +1,3 @@
+namespace DevExpress.XtraCharts.Native {
+	public enum ConnectorStyle { NoLine, StraightLine, BrokenLine }
+}
