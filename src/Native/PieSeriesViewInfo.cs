@@ -263,7 +263,7 @@ namespace DevExpress.XtraCharts.Native {
 			return true;
 		}
 		public override void Draw(Graphics gr, bool drawShadow) {
-			if (calculatedSuccessful)
+			if (calculatedSuccessful && !drawShadow)
 				Paint(gr);
 		}
 	}
