@@ -11,7 +11,7 @@ namespace DevExpress.XtraCharts.Localization {
 			Hashtable table = new Hashtable();
 			table[ChartStringId.SeriesPrefix] = "Series ";
 			table[ChartStringId.ArgumentMember] = "Argument";
-			table[ChartStringId.PieIncorrectValuesText] = "Pie values must be positive; this series has none to show.";
+			table[ChartStringId.PieIncorrectValuesText] = "A pie cannot show negative values.";
 			table[ChartStringId.MsgIncorrectAxisIndent] = "The axis indent can't be negative.";
 			table[ChartStringId.MsgIncorrectAxisThickness] = "The axis thickness must be greater than 0.";
 			table[ChartStringId.MsgIncorrectMaxValueOfAxisRange] = "The maximum value of the axis range must be greater than the minimum value ({0}).";
