@@ -50,6 +50,7 @@ namespace DevExpress.XtraCharts {
 		internal Pen GetLineShadowPen(int thickness) {
 			Pen pen = new Pen(Color.Black, GetLineThickness(thickness));
 			pen.LineJoin = LineJoin.Round;
+			pen.DashStyle = SeriesDrawOptions.LineStyle.DashStyle;
 			return pen;
 		}
 		bool ShouldSerializeLineStyle() { return lineStyle.ShouldSerialize(); }

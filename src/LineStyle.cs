@@ -59,8 +59,12 @@ namespace DevExpress.XtraCharts {
 		internal void DrawLine(Graphics gr, Point p1, Point p2, Color color, LineCap startCap, LineCap endCap, int thickness) {
 			using(Pen pen = new Pen(color, thickness)) {
 				pen.DashStyle = dashStyle;
-				pen.StartCap = startCap;
-				pen.EndCap = endCap;
+				// Where each dash takes the caps (libgdiplus), round caps would close the gaps, so a
+				// dashed line keeps flat ends.
+				if(dashStyle == DashStyle.Solid) {
+					pen.StartCap = startCap;
+					pen.EndCap = endCap;
+				}
 				SmoothingMode mode = gr.SmoothingMode;
 				gr.SmoothingMode = antialias ? SmoothingMode.AntiAlias : SmoothingMode.None;
 				try {

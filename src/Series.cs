@@ -161,13 +161,15 @@ namespace DevExpress.XtraCharts {
 			return obj == this || obj == View || obj == Label || obj == dataFilter || (obj is SeriesPoint && points.Contains((SeriesPoint)obj));
 		}
 		/// <summary>
-		/// Builds the view's view info for this pass (custom-draw events run in MainCalculate).
+		/// The shadow call, which the diagrams make first in each pass, builds the view's view info
+		/// (custom-draw events run in MainCalculate); the content call of the pass draws with it.
 		/// </summary>
 		internal void DrawContent(Graphics gr, IPointTarget target, bool drawShadow) {
-			SeriesViewInfoBase viewInfo = View.CreateSeriesViewInfo();
-			View.ViewInfo = viewInfo;
-			viewInfo.MainCalculate(gr, target);
-			viewInfo.Draw(gr, drawShadow);
+			if(drawShadow) {
+				View.ViewInfo = View.CreateSeriesViewInfo();
+				View.ViewInfo.MainCalculate(gr, target);
+			}
+			View.ViewInfo.Draw(gr, drawShadow);
 		}
 		internal void DrawLabelConnectors(Graphics gr, Rectangle bounds, IPointMapping mapping) {
 			SeriesLabelEnumerator labels = new SeriesLabelEnumerator(View.LabelViewInfos, bounds);
