@@ -85,8 +85,11 @@ namespace DevExpress.XtraCharts.Design {
 				if (variableDeclarationStatement != null) {
 					obj = DeserializeExpression(manager, variableDeclarationStatement.Name, variableDeclarationStatement.InitExpression);
 					// Design-only properties are not assigned in code, so they are restored from
-					// resources once the object exists.
-					DeserializePropertiesFromResources(manager, obj, new Attribute[] { DesignOnlyAttribute.Yes });
+					// resources once the object exists. Only objects that have such properties ask
+					// for them: Mono's base serializer does not implement the resource reading.
+					Attribute[] designOnly = new Attribute[] { DesignOnlyAttribute.Yes };
+					if (obj != null && TypeDescriptor.GetProperties(obj, designOnly).Count > 0)
+						DeserializePropertiesFromResources(manager, obj, designOnly);
 				}
 				else DeserializeStatement(manager, statement);
 			}
@@ -266,6 +269,22 @@ namespace DevExpress.XtraCharts.Design {
 							}
 						}
 					}
+				}
+			}
+			// The BeginInit and EndInit calls written by SerializeSupportInitialize cast the variable
+			// to ISupportInitialize, a cast Mono's base serializer cannot evaluate; the call is made
+			// here, so the properties in between are read back while the object is loading.
+			CodeExpressionStatement expressionStatement = statement as CodeExpressionStatement;
+			CodeMethodInvokeExpression invoke = expressionStatement != null ? expressionStatement.Expression as CodeMethodInvokeExpression : null;
+			CodeCastExpression cast = invoke != null ? invoke.Method.TargetObject as CodeCastExpression : null;
+			if (cast != null && cast.TargetType.BaseType == typeof(ISupportInitialize).FullName) {
+				ISupportInitialize target = DeserializeExpression(manager, null, cast.Expression) as ISupportInitialize;
+				if (target != null) {
+					if (invoke.Method.MethodName == "BeginInit")
+						target.BeginInit();
+					else
+						target.EndInit();
+					return;
 				}
 			}
 			base.DeserializeStatement(manager, statement);

@@ -228,26 +228,24 @@ namespace DevExpress.XtraCharts.Design {
 
 	public class SortingKeyConverter : TypeConverter {
 		/// <summary>
-		/// The names are cached on first use and not rebuilt when the view or its point dimension
-		/// changes.
+		/// The names are built from the series at hand on every call: one converter instance serves
+		/// the property of every series, whose views differ. Without a series the last names stay.
 		/// </summary>
 		private string[] names = null;
 		private void InitializeNames(ITypeDescriptorContext context) {
-			if (names == null) {
-				SeriesBase seriesBase = null;
-				if (context != null) {
-					seriesBase = context.Instance as SeriesBase;
-					if (seriesBase == null && context.Instance is FakeComponent)
-						seriesBase = ((FakeComponent)context.Instance).Object as SeriesBase;
-				}
-				if (seriesBase != null && seriesBase.View != null) {
-					// Index 0 is the argument; indexes 1 to PointDimension are the value captions.
-					// E.g. a dimension of 4 gives 5 keys.
-					names = new string[seriesBase.View.PointDimension + 1];
-					names[0] = ChartLocalizer.GetString(ChartStringId.ArgumentMember);
-					for (int i = 1; i <= seriesBase.View.PointDimension; i++)
-						names[i] = (string)ChartDesignHelper.InvokeMethod(seriesBase.View, "GetValueCaption", new object[] { i - 1 });
-				}
+			SeriesBase seriesBase = null;
+			if (context != null) {
+				seriesBase = context.Instance as SeriesBase;
+				if (seriesBase == null && context.Instance is FakeComponent)
+					seriesBase = ((FakeComponent)context.Instance).Object as SeriesBase;
+			}
+			if (seriesBase != null && seriesBase.View != null) {
+				// Index 0 is the argument; indexes 1 to PointDimension are the value captions.
+				// E.g. a dimension of 4 gives 5 keys.
+				names = new string[seriesBase.View.PointDimension + 1];
+				names[0] = ChartLocalizer.GetString(ChartStringId.ArgumentMember);
+				for (int i = 1; i <= seriesBase.View.PointDimension; i++)
+					names[i] = (string)ChartDesignHelper.InvokeMethod(seriesBase.View, "GetValueCaption", new object[] { i - 1 });
 			}
 		}
 		public override bool GetStandardValuesSupported(ITypeDescriptorContext context) {
