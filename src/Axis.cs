@@ -370,7 +370,7 @@ namespace DevExpress.XtraCharts {
         /// or above 0 puts the axis at Min. One ending at or below 0 puts it at Max, and the Min
         /// check wins for a [0, 0] range.
         /// </summary>
-        AxisPosition GetPosition() {
+        internal AxisPosition GetPosition() {
             if (position == AxisPosition.Zero) {
                 if (PerpendicularAxis.Range.Min >= 0)
                     return AxisPosition.Min;
@@ -430,12 +430,12 @@ namespace DevExpress.XtraCharts {
             return GraphicUtils.CreateBrush(hitTestState, ActualColor);
         }
         /// <summary>
-        /// Reads the stored position, not GetPosition, so an axis set to Zero takes the Min side
-        /// here even when it is resolved to Max.
+        /// Follows GetPosition, so an axis set to Zero and resolved to Max puts its text on the
+        /// Max side, where SignOfOffset1 moves it.
         /// </summary>
         internal NearTextPosition GetNearTextPosition() {
             NearTextPosition res = Vertical ? (PerpendicularAxis.Reverse ? Opposite(NearTextPosition.Left) : NearTextPosition.Left) : (PerpendicularAxis.Reverse ? Opposite(NearTextPosition.Bottom) : NearTextPosition.Bottom);
-            if (position == AxisPosition.Max)
+            if (GetPosition() == AxisPosition.Max)
                 res = Opposite(res);
             return res;
         }
@@ -509,10 +509,11 @@ namespace DevExpress.XtraCharts {
             return placeUnderLine ? Opposite(res) : res;
         }
         /// <summary>
-        /// Only visible axes not set to Zero reserve room for labels at the diagram edge.
+        /// Only visible axes not at Zero (as GetPosition resolves it) reserve room for labels at the
+        /// diagram edge; a Zero axis moved to Min or Max has its labels there too.
         /// </summary>
         internal void CalculateDiagramBoundsCorrection(RectangleCorrection rectCorrection) {
-            if (visible && position != AxisPosition.Zero)
+            if (visible && GetPosition() != AxisPosition.Zero)
                 label.CalculateDiagramBoundsCorrection(rectCorrection);
         }
         /// <summary>

@@ -89,7 +89,8 @@ namespace DevExpress.XtraCharts {
 
 		#region IPointMapping Members
 		Rectangle IPointTarget.Bounds {
-			get { return MappingBounds; }
+			// Empty until the first draw has built a view info.
+			get { return ViewInfo != null ? MappingBounds : Rectangle.Empty; }
 			// The setter is empty; the bounds always come from the view info.
 			set {}
 		}

@@ -30,48 +30,49 @@ namespace DevExpress.XtraCharts.Native {
 		#region CalcActualBounds
 		/// <summary>
 		/// Each side gets the size of whichever axis sits there; which axis that is depends on
-		/// Rotated, on Reverse of the other axis, and on Min or Max Position. The four Calc*Indent
-		/// methods follow the same table.
+		/// Rotated, on Reverse of the other axis, and on the Min or Max position each axis
+		/// resolves to (GetPosition: a Zero axis outside the other range sits at Min or Max). The four
+		/// Calc*Indent methods follow the same table.
 		/// </summary>
 		int CalcLeftIndent(int axisXSize, int axisYSize) {
 			if (Diagram.Rotated) {
 				if (Diagram.AxisY.Reverse)
-					return (Diagram.AxisX.Position == AxisPosition.Max) ? axisXSize : sizeIndent;
-				return (Diagram.AxisX.Position == AxisPosition.Min) ? axisXSize : sizeIndent;
+					return (Diagram.AxisX.GetPosition() == AxisPosition.Max) ? axisXSize : sizeIndent;
+				return (Diagram.AxisX.GetPosition() == AxisPosition.Min) ? axisXSize : sizeIndent;
 			}
 			if (Diagram.AxisX.Reverse)
-				return (Diagram.AxisY.Position == AxisPosition.Max) ? axisYSize : sizeIndent;
-			return (Diagram.AxisY.Position == AxisPosition.Min) ? axisYSize : sizeIndent;
+				return (Diagram.AxisY.GetPosition() == AxisPosition.Max) ? axisYSize : sizeIndent;
+			return (Diagram.AxisY.GetPosition() == AxisPosition.Min) ? axisYSize : sizeIndent;
 		}
 		int CalcRightIndent(int axisXSize, int axisYSize) {
 			if (Diagram.Rotated) {
 				if (Diagram.AxisY.Reverse)
-					return (Diagram.AxisX.Position == AxisPosition.Min) ? axisXSize : sizeIndent;
-				return (Diagram.AxisX.Position == AxisPosition.Max) ? axisXSize : sizeIndent;
+					return (Diagram.AxisX.GetPosition() == AxisPosition.Min) ? axisXSize : sizeIndent;
+				return (Diagram.AxisX.GetPosition() == AxisPosition.Max) ? axisXSize : sizeIndent;
 			}
 			if (Diagram.AxisX.Reverse)
-				return (Diagram.AxisY.Position == AxisPosition.Min) ? axisYSize : sizeIndent;
-			return (Diagram.AxisY.Position == AxisPosition.Max) ? axisYSize : sizeIndent;
+				return (Diagram.AxisY.GetPosition() == AxisPosition.Min) ? axisYSize : sizeIndent;
+			return (Diagram.AxisY.GetPosition() == AxisPosition.Max) ? axisYSize : sizeIndent;
 		}
 		int CalcTopIndent(int axisXSize, int axisYSize) {
 			if (Diagram.Rotated) {
 				if (Diagram.AxisX.Reverse)
-					return (Diagram.AxisY.Position == AxisPosition.Min) ? axisYSize : sizeIndent;
-				return (Diagram.AxisY.Position == AxisPosition.Max) ? axisYSize : sizeIndent;
+					return (Diagram.AxisY.GetPosition() == AxisPosition.Min) ? axisYSize : sizeIndent;
+				return (Diagram.AxisY.GetPosition() == AxisPosition.Max) ? axisYSize : sizeIndent;
 			}
 			if (Diagram.AxisY.Reverse)
-				return (Diagram.AxisX.Position == AxisPosition.Min) ? axisXSize : sizeIndent;
-			return (Diagram.AxisX.Position == AxisPosition.Max) ? axisXSize : sizeIndent;
+				return (Diagram.AxisX.GetPosition() == AxisPosition.Min) ? axisXSize : sizeIndent;
+			return (Diagram.AxisX.GetPosition() == AxisPosition.Max) ? axisXSize : sizeIndent;
 		}
 		int CalcBottomIndent(int axisXSize, int axisYSize) {
 			if (Diagram.Rotated) {
 				if (Diagram.AxisX.Reverse)
-					return (Diagram.AxisY.Position == AxisPosition.Max) ? axisYSize : sizeIndent;
-				return (Diagram.AxisY.Position == AxisPosition.Min) ? axisYSize : sizeIndent;
+					return (Diagram.AxisY.GetPosition() == AxisPosition.Max) ? axisYSize : sizeIndent;
+				return (Diagram.AxisY.GetPosition() == AxisPosition.Min) ? axisYSize : sizeIndent;
 			}
 			if (Diagram.AxisY.Reverse)
-				return (Diagram.AxisX.Position == AxisPosition.Max) ? axisXSize : sizeIndent;
-			return (Diagram.AxisX.Position == AxisPosition.Min) ? axisXSize : sizeIndent;
+				return (Diagram.AxisX.GetPosition() == AxisPosition.Max) ? axisXSize : sizeIndent;
+			return (Diagram.AxisX.GetPosition() == AxisPosition.Min) ? axisXSize : sizeIndent;
 		}
 		Rectangle CalcActualBounds(Graphics gr) {
 			int axisXSize = Diagram.AxisX.CalcSize(gr, Bounds);
