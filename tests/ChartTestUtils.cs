@@ -2,6 +2,11 @@ using System;
 using System.Drawing;
 using DevExpress.XtraCharts;
 using DevExpress.XtraCharts.Native;
+using Xunit;
+
+// Text drawn on two threads at once (libgdiplus under Mono) sometimes measures wrong, which moves the
+// layout; the drawing tests therefore run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Charts.Tests {
 	// A caller's container, as a library user writes one: owns the chart, raises the custom-draw events.

@@ -8,10 +8,6 @@ using DevExpress.XtraCharts.Native;
 using Xunit;
 using static Charts.Tests.ChartTestUtils;
 
-// Text drawn on two threads at once (libgdiplus under Mono) sometimes measures wrong, which moves the
-// layout; the drawing tests therefore run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Charts.Tests {
 	public class XYDiagramTests {
 		static XYDiagram Diagram(Chart chart) { return (XYDiagram)chart.Diagram; }

@@ -14,7 +14,7 @@ namespace DevExpress.XtraCharts.Native {
 		/// A diagram whose labels overflow asks for another pass with a smaller plot; this bounds
 		/// the passes of one Draw call.
 		/// </summary>
-		const int maxDrawPasses = 4;
+		const int maxDrawPasses = 10;
 
 		IChartContainer container;
 		SeriesCollection series;
