@@ -201,8 +201,6 @@ namespace DevExpress.XtraCharts.Native {
 			if(ChartChanged != null)
 				ChartChanged(this, EventArgs.Empty);
 		}
-		internal override void OnChanging() {
-		}
 		/// <summary>
 		/// Paints the chart into bounds. Hit areas and legend items are gathered anew on every
 		/// pass, and a pass that reports an overflow is followed by another one.
