@@ -102,8 +102,8 @@ namespace DevExpress.XtraCharts {
 		public Strip() : this("", 0, 1) { }
 		public Strip(string name, double minValue, double maxValue) {
 			this.name = name;
-			minLimit = new StripLimit(this, minValue);
-			maxLimit = new StripLimit(this, maxValue);
+			minLimit = new StripLimit(this, 0, minValue);
+			maxLimit = new StripLimit(this, 1, maxValue);
 		}
 
 		bool ShouldSerializeColor() { return !color.IsEmpty; }

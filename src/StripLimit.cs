@@ -36,14 +36,18 @@ namespace DevExpress.XtraCharts {
 			}
 		}
 
-		internal StripLimit(Strip strip, double value) : base(strip) {
+		/// <summary>
+		/// defaultValue is what the limit holds in a strip made with new Strip(), as designer code
+		/// recreates it, so any other value is written.
+		/// </summary>
+		internal StripLimit(Strip strip, double defaultValue, double value) : base(strip) {
 			axisValue = value;
-			defaultValue = value;
+			this.defaultValue = defaultValue;
 		}
 
 		bool ShouldSerializeValue() { return axisValue != defaultValue; }
 		protected override ChartElement CreateObjectForClone() {
-			return new StripLimit(null, defaultValue);
+			return new StripLimit(null, defaultValue, defaultValue);
 		}
 		public override void Assign(ChartElement obj) {
 			base.Assign(obj);

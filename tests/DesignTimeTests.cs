@@ -72,7 +72,7 @@ namespace Charts.Tests {
 			return writer.ToString();
 		}
 
-		// Job 16: the diagram with a changed axis and two constant lines becomes designer code that assigns
+		// Job 16: the diagram with a changed axis, a strip and two constant lines becomes designer code that assigns
 		// only what changed and adds the lines at once; the code read back gives the same diagram. The
 		// range's Min comes before its Max, so it is read back only while the diagram is loading.
 		[Fact]
@@ -83,14 +83,16 @@ namespace Charts.Tests {
 			diagram.AxisX.Range.Min = 10;
 			diagram.AxisX.ConstantLines.Add(new ConstantLine("Target", 15));
 			diagram.AxisX.ConstantLines.Add(new ConstantLine("Limit", 25));
+			diagram.AxisX.Strips.Add(new Strip("Band", 40, 60));
 			CodeStatementCollection statements = new CodeStatementCollection();
 			string code = Serialize(diagram, statements);
 			output.WriteLine(code);
 			Assert.Equal(new[] { "xydiagram1.AxisX.Reverse = true;", "xydiagram1.AxisX.Range.Min = 10D;", "xydiagram1.AxisX.Range.Max = 20D;",
-				"xydiagram1.AxisX.Range.Auto = false;", "constantline1.Name = \"Target\";", "constantline1.Value = 15D;",
+				"xydiagram1.AxisX.Range.Auto = false;", "strip1.Name = \"Band\";", "strip1.MinLimit.Value = 40D;",
+				"strip1.MaxLimit.Value = 60D;", "constantline1.Name = \"Target\";", "constantline1.Value = 15D;",
 				"constantline2.Name = \"Limit\";", "constantline2.Value = 25D;" },
 				code.Split('\n').Where(l => l.Contains(" = ") && !l.Contains(" new ")).Select(l => l.Trim()));
-			Assert.Single(code.Split('\n'), l => l.Contains("AddRange"));
+			Assert.Single(code.Split('\n'), l => l.Contains("ConstantLines.AddRange"));
 			Assert.Contains("xydiagram1.AxisX.ConstantLines.AddRange(new DevExpress.XtraCharts.ConstantLine[] {", code);
 
 			DesignerSerializationManager manager = CreateManager();
@@ -101,6 +103,7 @@ namespace Charts.Tests {
 				Assert.Empty(manager.Errors);
 			}
 			Assert.Equal(code, Serialize(restored, new CodeStatementCollection()));
+			Assert.Equal(new[] { 40.0, 60.0 }, new[] { restored.AxisX.Strips[0].MinLimit.Value, restored.AxisX.Strips[0].MaxLimit.Value });
 			Assert.Same(restored.AxisX, ChartDesignHelper.GetOwner(restored.AxisX.ConstantLines[1]));
 		}
 

@@ -239,9 +239,9 @@ namespace Charts.Tests {
 			AssertHit(chart.Series[0], chart, mapping.GetScreenPoint(-0.15, 3));
 			AssertHit(chart.Series[1], chart, mapping.GetScreenPoint(0.15, 3));
 			AssertHit(diagram, chart, mapping.GetScreenPoint(0, 17));
-			// The axis line runs along the plot's last row; a tickmark hangs below it at each argument.
+			// The axis line runs along the row of value 0, just below the plot; a tickmark hangs below it at each argument.
 			Point between = mapping.GetScreenPoint(0.5, 0), q1 = mapping.GetScreenPoint(0, 0);
-			AssertHit(diagram.AxisX, chart, new Point(between.X, MappingBounds(chart).Bottom - 1));
+			AssertHit(diagram.AxisX, chart, between);
 			AssertHit(diagram.AxisX, chart, new Point(q1.X, MappingBounds(chart).Bottom + 2));
 			AssertHit(chart.Legend, chart, new Point(bounds.Right + 6, bounds.Top + 16));
 			AssertHit(title, chart, new Point(200, bounds.Top / 2));

@@ -178,6 +178,22 @@ namespace Charts.Tests {
 				Assert.True(Near(Pixel(bitmap, chart, 1, 20), Color.Magenta, 40));
 			}
 		}
+		// Near plus far plus one is the line thickness: the high-low line, and the close tick or the
+		// hollow body's top, are that many pixels wide.
+		[Theory]
+		[InlineData(ViewType.Stock, 1)]
+		[InlineData(ViewType.Stock, 2)]
+		[InlineData(ViewType.CandleStick, 3)]
+		public void FinancialLinesAreAsWideAsTheirThickness(ViewType viewType, int thickness) {
+			Chart chart = CreateChart();
+			Series series = AddFinancial(chart, viewType, 10, 20, 12, 18);
+			((FinancialSeriesViewBase)series.View).LineThickness = thickness;
+			using(Bitmap bitmap = Draw(chart)) {
+				Point line = ((IPointMapping)chart.Diagram).GetScreenPoint(0, 19), close = ((IPointMapping)chart.Diagram).GetScreenPoint(0.1, 18);
+				Assert.Equal(thickness, CountPixels(bitmap, Palette("Bright", 0), new Rectangle(line.X - 8, line.Y, 17, 1), 40));
+				Assert.Equal(thickness, CountPixels(bitmap, Palette("Bright", 0), new Rectangle(close.X, close.Y - 8, 1, 17), 40));
+			}
+		}
 		// Job 4: a falling candle has a filled body, a rising one a hollow body; a reduction takes
 		// the reduction colour.
 		[Fact]
@@ -308,6 +324,14 @@ namespace Charts.Tests {
 			}
 			Assert.Equal(1, seriesCalls);
 			Assert.Equal(new[] { 1, 1, 1 }, new[] { pointCalls["Q1"], pointCalls["Q2"], pointCalls["Q3"] });
+			// A stock point's draw options decide its ticks: asked for Close, the open tick is gone.
+			TestContainer stocks = new TestContainer();
+			AddFinancial(stocks.Chart, ViewType.Stock, 10, 20, 12, 18);
+			stocks.CustomDrawSeriesPoint += (sender, e) => ((StockDrawOptions)e.SeriesPointDrawOptions).ShowOpenClose = StockType.Close;
+			using(Bitmap bitmap = Draw(stocks.Chart)) {
+				Assert.False(Near(Pixel(bitmap, stocks.Chart, -0.1, 12), Palette("Bright", 0), 40));
+				Assert.True(Near(Pixel(bitmap, stocks.Chart, 0.1, 18), Palette("Bright", 0), 40));
+			}
 		}
 		// Job 14: with ColorEach every point takes its own palette colour.
 		[Fact]

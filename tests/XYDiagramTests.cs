@@ -288,6 +288,22 @@ namespace Charts.Tests {
 			}
 		}
 
+		// A tickmark is as wide as its Thickness on the horizontal axis and on the vertical one.
+		[Theory]
+		[InlineData(1)]
+		[InlineData(3)]
+		public void TickmarksAreAsWideAsTheirThickness(int thickness) {
+			Chart chart = CreateChart();
+			Bars(chart, "Q1", 12, "Q2", 19);
+			XYDiagram diagram = Diagram(chart);
+			diagram.AxisX.Tickmarks.Thickness = diagram.AxisY.Tickmarks.Thickness = thickness;
+			diagram.AxisX.Color = diagram.AxisY.Color = Color.Purple;
+			using(Bitmap bitmap = Draw(chart)) {
+				Point x = At(chart, 0, 0), y = At(chart, double.NegativeInfinity, diagram.AxisY.GridInfo.Values[2]);
+				Assert.Equal(thickness, CountPixels(bitmap, Color.Purple, new Rectangle(x.X - 8, x.Y + 3, 17, 1)));
+				Assert.Equal(thickness, CountPixels(bitmap, Color.Purple, new Rectangle(y.X - 3, y.Y - 8, 1, 17)));
+			}
+		}
 		// The date-time scale counts whole measure units from the first argument, each truncated to its unit.
 		[Theory]
 		[InlineData(DateTimeMeasureUnit.Year, 1)]

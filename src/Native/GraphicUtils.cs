@@ -14,11 +14,17 @@ namespace DevExpress.XtraCharts.Native {
 			Color hatchColor = HitTestColors.MixColors(state.Select ? Color.FromArgb(120, Color.Black) : Color.FromArgb(120, Color.White), color);
 			return new HatchBrush(HatchStyle.Percent50, hatchColor, color);
 		}
+		/// <summary>
+		/// Both points lie inside the rectangle, so the points 0,0 and 2,0 give a 3x1 rectangle.
+		/// </summary>
 		internal static Rectangle MakeRectangle(Point p1, Point p2) {
-			return Rectangle.FromLTRB(Math.Min(p1.X, p2.X), Math.Min(p1.Y, p2.Y), Math.Max(p1.X, p2.X), Math.Max(p1.Y, p2.Y));
+			return Rectangle.FromLTRB(Math.Min(p1.X, p2.X), Math.Min(p1.Y, p2.Y), Math.Max(p1.X, p2.X) + 1, Math.Max(p1.Y, p2.Y) + 1);
 		}
+		/// <summary>
+		/// The far point lies outside the rectangle, so the points 0,0 and 2,1 give a 2x1 rectangle.
+		/// </summary>
 		internal static Rectangle CreateRectangle(Point p1, Point p2) {
-			return MakeRectangle(p1, p2);
+			return Rectangle.FromLTRB(Math.Min(p1.X, p2.X), Math.Min(p1.Y, p2.Y), Math.Max(p1.X, p2.X), Math.Max(p1.Y, p2.Y));
 		}
 		internal static bool CheckRectangle(Rectangle rect) {
 			return rect.Width > 0 && rect.Height > 0;

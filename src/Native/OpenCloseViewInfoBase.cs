@@ -86,15 +86,14 @@ namespace DevExpress.XtraCharts.Native {
 				return lineThickness;
 		}
 		/// <summary>
-		/// Splits a thickness around the centre pixel: 5 gives 2 near and 3 far, 4 gives 2 and 2.
-		/// The far correction counts the centre pixel, because a rectangle leaves out its far
-		/// edge, so near plus far always equals the thickness.
+		/// Splits a thickness around the centre pixel. Odd 5 gives 2 on each side; even 4 gives 2
+		/// near and 1 far, so near plus far plus one always equals the thickness.
 		/// </summary>
 		protected int CalcNearCorrection(int thickness) {
 			return thickness % 2 == 0 ? thickness / 2 : (thickness - 1)/2;
 		}
 		protected int CalcFarCorrection(int thickness) {
-			return thickness % 2 == 0 ? thickness / 2 : (thickness + 1) / 2;
+			return thickness % 2 == 0 ? thickness / 2 - 1 : (thickness - 1) / 2;
 		}
 		public void PaintContent(Graphics gr) {
 			using(Brush brush = new SolidBrush(Color))

@@ -55,7 +55,7 @@ namespace DevExpress.XtraCharts.Native {
 		Rectangle CalcOpen(IPointMapping mapping) {
 			// With only close marks shown the open tick is empty, and Rectangle.Empty is then
 			// filled, shadowed and hit-tested as a zero-size area.
-			if (View.ShowOpenClose == StockType.Close)
+			if (DrawOptions.ShowOpenClose == StockType.Close)
 				return Rectangle.Empty;
 			Point[] points = new Point[2] {
 											  new Point(Low.X - CalcNearCorrection(LineThickness) - LevelLineLength, Open.Y + CalcNearCorrection(LineThickness)),
@@ -67,7 +67,7 @@ namespace DevExpress.XtraCharts.Native {
 		}
 		Rectangle CalcClose(IPointMapping mapping) {
 			// With only open marks shown the close tick is empty.
-			if (View.ShowOpenClose == StockType.Open)
+			if (DrawOptions.ShowOpenClose == StockType.Open)
 				return Rectangle.Empty;
 			Point[] points = new Point[2] {
 											  new Point(Low.X - CalcNearCorrection(LineThickness), Close.Y + CalcNearCorrection(LineThickness)),
