@@ -108,7 +108,7 @@ namespace DevExpress.XtraCharts {
 			if (Axis.ScaleType == ScaleType.Qualitative && chart != null && chart.QuScale != null)
 				return chart.QuScale[index];
 			if (Axis.ScaleType == ScaleType.DateTime && chart != null && chart.DtScale != null)
-				return chart.DateTimeOptions.FormatDate(chart.DtScale[index]);
+				return chart.DtScale[index].ToString("d");
 			return Axis.NumericOptions.FormatValue(value);
 		}
 		internal int CalcSize(Graphics gr) {

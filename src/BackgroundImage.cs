@@ -9,13 +9,12 @@ using System.Web;
 namespace DevExpress.XtraCharts {
 	/// <summary>
 	/// An image loaded from ImageUrl (a file path or file URL, or a site-relative URL under
-	/// ASP.NET), stretched over the background or tiled from its top left corner. An image that
-	/// can't be loaded draws nothing.
+	/// ASP.NET), tiled over the background from its top left corner. An image that can't be
+	/// loaded draws nothing.
 	/// </summary>
 	[DesignerSerializer("DevExpress.XtraCharts.Design.ChartItemSerializer,DevExpress.XtraCharts.v6.1", "System.ComponentModel.Design.Serialization.CodeDomSerializer")]
 	public class BackgroundImage : ChartElement {
 		string imageUrl = string.Empty;
-		bool stretch;
 		Image image;
 		bool loaded;
 
@@ -39,21 +38,8 @@ namespace DevExpress.XtraCharts {
 				Changed();
 			}
 		}
-		[Description("Gets or sets whether the image is stretched over the background instead of tiled.")]
-		[Category("Appearance")]
-		[DefaultValue(false)]
-		public bool Stretch {
-			get { return stretch; }
-			set {
-				if(value == stretch)
-					return;
-				Changing();
-				stretch = value;
-				Changed();
-			}
-		}
 
-		internal bool ShouldSerialize() { return imageUrl.Length > 0 || stretch; }
+		internal bool ShouldSerialize() { return imageUrl.Length > 0; }
 		static Image LoadImage(string url) {
 			if(url.Length == 0)
 				return null;
@@ -81,10 +67,6 @@ namespace DevExpress.XtraCharts {
 			}
 			if(image == null || rect.Width <= 0 || rect.Height <= 0)
 				return;
-			if(stretch) {
-				gr.DrawImage(image, rect);
-				return;
-			}
 			using(TextureBrush brush = new TextureBrush(image, WrapMode.Tile)) {
 				brush.TranslateTransform(rect.X, rect.Y);
 				gr.FillRectangle(brush, rect);
@@ -102,7 +84,6 @@ namespace DevExpress.XtraCharts {
 			if(backImage == null)
 				return;
 			imageUrl = backImage.imageUrl;
-			stretch = backImage.stretch;
 			ReleaseImage();
 		}
 	}

@@ -26,8 +26,6 @@ namespace DevExpress.XtraCharts {
 			set {
 				if(value == barWidth)
 					return;
-				if(value <= 0)
-					throw new ArgumentOutOfRangeException("value");
 				Changing();
 				barWidth = value;
 				Changed();

@@ -139,7 +139,8 @@ namespace DevExpress.XtraCharts {
 		internal void DrawBody(Graphics gr, Point p1, Point p2) {
 			lineStyle.DrawLine(gr, p1, p2, ActualColor);
 			if (!hitTestState.Normal)
-				using (Pen pen = new Pen(hitTestState.HatchBrush, ActualThickness))
+				using (Brush brush = hitTestState.HatchBrush)
+				using (Pen pen = new Pen(brush, ActualThickness))
 					gr.DrawLine(pen, p1, p2);
 		}
 		internal void DrawTitle(Graphics gr) {

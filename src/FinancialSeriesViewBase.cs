@@ -25,8 +25,6 @@ namespace DevExpress.XtraCharts {
 			get { return lineThickness; }
 			set {
 				if (value == lineThickness) return;
-				if (value <= 0)
-					throw new ArgumentOutOfRangeException("value");
 				Changing();
 				lineThickness = value;
 				Changed();
@@ -37,8 +35,6 @@ namespace DevExpress.XtraCharts {
 			get { return levelLineLength; }
 			set {
 				if (value == levelLineLength) return;
-				if (value < 0)
-					throw new ArgumentOutOfRangeException("value");
 				Changing();
 				levelLineLength = value;
 				Changed();

@@ -1,4 +1,3 @@
-using System;
 using System.ComponentModel;
 using System.ComponentModel.Design.Serialization;
 using System.Drawing;
@@ -35,8 +34,6 @@ namespace DevExpress.XtraCharts {
 			set {
 				if(value == thickness)
 					return;
-				if(value <= 0)
-					throw new ArgumentOutOfRangeException("value");
 				Changing();
 				thickness = value;
 				Changed();

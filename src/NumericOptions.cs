@@ -1,4 +1,3 @@
-using System;
 using System.ComponentModel;
 using System.ComponentModel.Design.Serialization;
 using System.Globalization;
@@ -33,9 +32,6 @@ namespace DevExpress.XtraCharts {
 			set {
 				if (value == precision)
 					return;
-				// .NET format strings accept a precision of 0 to 99.
-				if (value < 0 || value > 99)
-					throw new ArgumentOutOfRangeException("value");
 				Changing();
 				precision = value;
 				Changed();

@@ -5,7 +5,6 @@ namespace DevExpress.XtraCharts {
 		PaletteEntry[] entries;
 
 		internal string Name { get { return name; } }
-		internal int Count { get { return entries.Length; } }
 		/// <summary>
 		/// Wraps around, so series past the last entry start again from the first.
 		/// </summary>

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Globalization;
+using DevExpress.XtraCharts.Localization;
 
 namespace DevExpress.XtraCharts {
 	/// <summary>
@@ -38,7 +39,6 @@ namespace DevExpress.XtraCharts {
 			set {
 				if(value == percentPrecision)
 					return;
-				CheckPrecision(value);
 				Changing();
 				percentPrecision = value;
 				Changed();
@@ -51,17 +51,15 @@ namespace DevExpress.XtraCharts {
 			set {
 				if(value == valuePercentPrecision)
 					return;
-				CheckPrecision(value);
+				// Math.Round, which rounds the share, takes 0 to 15 digits.
+				if(value < 0 || value > 15)
+					throw new ArgumentException(ChartLocalizer.GetString(ChartStringId.MsgIncorrectValuePercentPrecision));
 				Changing();
 				valuePercentPrecision = value;
 				Changed();
 			}
 		}
 
-		static void CheckPrecision(int value) {
-			if(value < 0 || value > 15)
-				throw new ArgumentOutOfRangeException("value");
-		}
 		internal string FormatShare(double share) {
 			if(!valueAsPercent)
 				return share.ToString(CultureInfo.CurrentCulture);

@@ -29,8 +29,6 @@ namespace DevExpress.XtraCharts {
 			get { return columnIndent; }
 			set {
 				if (value == columnIndent) return;
-				if (value < 0)
-					throw new ArgumentOutOfRangeException("value");
 				Changing();
 				columnIndent = value;
 				Changed();

@@ -41,8 +41,6 @@ namespace DevExpress.XtraCharts {
 			get { return heightToWidthRatio; }
 			set {
 				if (value == heightToWidthRatio) return;
-				if (value <= 0)
-					throw new ArgumentOutOfRangeException("value");
 				Changing();
 				heightToWidthRatio = value;
 				Changed();
@@ -53,8 +51,6 @@ namespace DevExpress.XtraCharts {
 			get { return sizeAsPercentage; }
 			set {
 				if (value == sizeAsPercentage) return;
-				if (value <= 0 || value > 100)
-					throw new ArgumentOutOfRangeException("value");
 				Changing();
 				sizeAsPercentage = value;
 				Changed();

@@ -1,4 +1,3 @@
-using System;
 using System.ComponentModel;
 using System.ComponentModel.Design.Serialization;
 using System.Drawing;
@@ -52,8 +51,6 @@ namespace DevExpress.XtraCharts {
 			set {
 				if(value == size)
 					return;
-				if(value <= 0)
-					throw new ArgumentOutOfRangeException("value");
 				Changing();
 				size = value;
 				Changed();

@@ -1,4 +1,3 @@
-using System;
 using System.ComponentModel;
 using System.ComponentModel.Design.Serialization;
 using System.Drawing;
@@ -41,8 +40,6 @@ namespace DevExpress.XtraCharts {
 			set {
 				if(value == size)
 					return;
-				if(value <= 0)
-					throw new ArgumentOutOfRangeException("value");
 				Changing();
 				size = value;
 				Changed();
@@ -95,8 +92,6 @@ namespace DevExpress.XtraCharts {
 			set {
 				if(value == starPointCount)
 					return;
-				if(value < 3 || value > 100)
-					throw new ArgumentOutOfRangeException("value");
 				Changing();
 				starPointCount = value;
 				Changed();

@@ -1,4 +1,3 @@
-using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Web.UI;
@@ -46,9 +45,7 @@ namespace DevExpress.XtraCharts {
 		public Font Font {
 			get { return font; }
 			set {
-				if(value == null)
-					throw new ArgumentNullException("value");
-				if(value.Equals(font))
+				if(value == null || value.Equals(font))
 					return;
 				Changing();
 				font = value;

@@ -72,7 +72,7 @@ namespace Charts.Tests {
 			return writer.ToString();
 		}
 
-		// Job 16: the diagram with a changed axis, a strip and two constant lines becomes designer code that assigns
+		// The diagram with a changed axis, a strip and two constant lines becomes designer code that assigns
 		// only what changed and adds the lines at once; the code read back gives the same diagram. The
 		// range's Min comes before its Max, so it is read back only while the diagram is loading.
 		[Fact]
@@ -146,7 +146,7 @@ namespace Charts.Tests {
 			}
 		}
 
-		// Job 17 rules: each converter, reached through the property it is registered on, shows its
+		// Each converter, reached through the property it is registered on, shows its
 		// placeholder and refuses typed text exactly in the state its rule names (for the element itself
 		// and for the FakeComponent the grid wraps it in), and shows the value otherwise.
 		[Theory]
@@ -178,7 +178,7 @@ namespace Charts.Tests {
 			Assert.True(editable(shownContext));
 		}
 
-		// Job 17 lists: the hatch styles once each, the conditions a column type can be tested with, the
+		// The hatch styles once each, the conditions a column type can be tested with, the
 		// sorting keys captioned by the view of the series at hand.
 		[Fact]
 		public void ConvertersOfferTheListsTheyBuild() {
@@ -209,7 +209,7 @@ namespace Charts.Tests {
 			Assert.Equal(SortingKey.Value_4, sorting.Converter.ConvertFromString(stockContext, "Close"));
 		}
 
-		// Job 17: the palette and appearance names on the chart control list the chart's repositories, and
+		// The palette and appearance names on the chart control list the chart's repositories, and
 		// an appearance picked from the list colours the chart.
 		[Fact]
 		public void PaletteAndAppearanceNamesComeFromTheChartsRepositories() {
@@ -229,7 +229,7 @@ namespace Charts.Tests {
 			}
 		}
 
-		// Job 17: every converter and editor that the library names by a type-name string is the one the
+		// Every converter and editor that the library names by a type-name string is the one the
 		// property descriptor gives; the collection editors create their collection's items.
 		[Fact]
 		public void ConvertersAndEditorsNamedByStringsAreFound() {

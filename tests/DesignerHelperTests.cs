@@ -56,7 +56,7 @@ namespace Charts.Tests {
 	}
 
 	public class DesignerHelperTests {
-		// Job 18 rule: among overloads, InvokeMethod takes the one whose parameter types all the arguments fit.
+		// Among overloads, InvokeMethod takes the one whose parameter types all the arguments fit.
 		public static IEnumerable<object[]> OverloadCases() {
 			yield return new object[] { "int", new object[] { 5 } };
 			yield return new object[] { "string", new object[] { "x" } };
@@ -69,7 +69,7 @@ namespace Charts.Tests {
 			Assert.Equal(expected, ChartDesignHelper.InvokeMethod(new Overloads(), "Pick", args));
 		}
 
-		// Job 18: the accessors reach non-public members by name (declared-only where asked) and name the
+		// The accessors reach non-public members by name (declared-only where asked) and name the
 		// member they miss; the chart is found from its container, a series or any element below it; the
 		// object selected on the design surface is drawn hatched until another one is selected.
 		[Fact]
@@ -111,7 +111,7 @@ namespace Charts.Tests {
 			Assert.True(((IHitTest)line).State.Select);
 		}
 
-		// Job 18: a data adapter that the host's container serves is offered for the chart's DataAdapter,
+		// A data adapter that the host's container serves is offered for the chart's DataAdapter,
 		// and PopulateDataSource fills the chart's data source from it, the |DataDirectory| of its
 		// connection resolved while it fills and put back afterwards.
 		[Fact]
@@ -152,7 +152,7 @@ namespace Charts.Tests {
 			}
 		}
 
-		// Job 18 rule: each replacement stacks over the command it replaces; invoking falls through to
+		// Each replacement stacks over the command it replaces; invoking falls through to
 		// the command below unless handled; disposing in either order brings back the one below.
 		[Theory]
 		[InlineData(true)]
@@ -183,7 +183,7 @@ namespace Charts.Tests {
 			Assert.Same(other, service.FindCommand(id));
 		}
 
-		// Job 18: the wizard setting is written to the user's registry and read back; with no key the
+		// The wizard setting is written to the user's registry and read back; with no key the
 		// default is read.
 		[Fact]
 		public void RegistryHelperWritesAndReadsTheSetting() {
@@ -201,7 +201,7 @@ namespace Charts.Tests {
 			}
 		}
 
-		// Job 18: the background image's URL editor asks the host's URL picker from the page's address and
+		// The background image's URL editor asks the host's URL picker from the page's address and
 		// returns the picked URL only when it changed; a cancelled pick keeps the value.
 		[Fact]
 		public void ImageUrlEditorReturnsThePickedUrlOnlyWhenChanged() {
@@ -222,7 +222,7 @@ namespace Charts.Tests {
 			}
 		}
 
-		// Job 19: the diagram and label tags are built as the types that the parent tag's attribute names
+		// The diagram and label tags are built as the types that the parent tag's attribute names
 		// (with or without the assembly, in any letter case); an unknown or missing name stops the parse.
 		[Theory]
 		[InlineData(typeof(Diagram), "DiagramTypeName", "DevExpress.XtraCharts.XYDiagram", typeof(XYDiagram))]

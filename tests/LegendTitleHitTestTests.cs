@@ -53,7 +53,7 @@ namespace Charts.Tests {
 			Assert.True(ReferenceEquals(expected, hit), "at " + pt + " expected " + expected.GetType().Name + ", found " + (hit == null ? "nothing" : hit.GetType().Name));
 		}
 
-		// Job 9: the legend lists the series, then constant lines and strips, with markers in their
+		// The legend lists the series, then constant lines and strips, with markers in their
 		// colours; the direction orders them along its axis.
 		[Theory]
 		[InlineData(LegendDirection.TopToBottom)]
@@ -86,7 +86,7 @@ namespace Charts.Tests {
 				}
 			}
 		}
-		// Job 9: a ColorEach series has an entry per point, its argument beside a marker in the point's colour.
+		// A ColorEach series has an entry per point, its argument beside a marker in the point's colour.
 		[Fact]
 		public void ColorEachSeriesHasAnEntryPerPoint() {
 			Chart chart = CreateChart();
@@ -105,7 +105,7 @@ namespace Charts.Tests {
 				}
 			}
 		}
-		// Job 9: what is hidden from the legend gets no entry; a legend left with none takes no room.
+		// What is hidden from the legend gets no entry; a legend left with none takes no room.
 		[Fact]
 		public void HiddenItemsGetNoEntryAndAnEmptyLegendTakesNoRoom() {
 			Chart chart = CreateBarChart();
@@ -126,7 +126,7 @@ namespace Charts.Tests {
 			Draw(chart).Dispose();
 			Assert.Equal(DiagramBounds(chart), empty);
 		}
-		// Job 9: an outside alignment takes the legend's room from that side of the diagram and
+		// An outside alignment takes the legend's room from that side of the diagram and
 		// places it there; an inside one leaves the diagram whole and sits in the plot.
 		[Theory]
 		[InlineData(LegendAlignmentHorizontal.LeftOutside, LegendAlignmentVertical.Center, "left")]
@@ -171,7 +171,7 @@ namespace Charts.Tests {
 			}
 			AssertHit(chart.Legend, chart, inLegend);
 		}
-		// Job 10: a title takes its text's height from its side (turned on the left and right, so
+		// A title takes its text's height from its side (turned on the left and right, so
 		// there too only the height), and is drawn in that room.
 		[Theory]
 		[InlineData(ChartTitleDockStyle.Top)]
@@ -226,7 +226,7 @@ namespace Charts.Tests {
 				AssertHit(title, chart, new Point((minX + maxX) / 2, (minY + maxY) / 2));
 			}
 		}
-		// Job 12: the topmost element at a point is found after drawing.
+		// The topmost element at a point is found after drawing.
 		[Fact]
 		public void HitTestFindsTheElementAtAPoint() {
 			Chart chart = CreateBarChart();
@@ -247,7 +247,7 @@ namespace Charts.Tests {
 			AssertHit(title, chart, new Point(200, bounds.Top / 2));
 			AssertHit(chart, chart, new Point(2, 2));
 		}
-		// Job 12: the selected series is drawn with the hatch on the next draw; selecting another
+		// The selected series is drawn with the hatch on the next draw; selecting another
 		// element, or nothing, gives the earlier one back its plain look.
 		[Fact]
 		public void SelectedSeriesIsDrawnWithTheHatch() {
@@ -375,7 +375,7 @@ namespace Charts.Tests {
 					yield return new object[] { "simple diagram", other.Diagram };
 			}
 		}
-		// Job 15: a clone keeps every setting and shares no nested object with its source.
+		// A clone keeps every setting and shares no nested object with its source.
 		[Theory]
 		[MemberData(nameof(ElementsToClone))]
 		public void CloneCopiesEverySettingAndSharesNoNestedObject(string name, ChartElement element) {

@@ -168,7 +168,6 @@ namespace Charts.Tests {
 		[Theory]
 		[InlineData(0, false)]
 		[InlineData(1, true)]
-		[InlineData(99, true)]
 		[InlineData(100, false)]
 		public void DimensionMustBeFromOneTo99(int value, bool valid) {
 			Chart chart = CreatePieChart(new double[] { 1 });

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Globalization;
 using DevExpress.XtraCharts;
+using DevExpress.XtraCharts.Localization;
 using DevExpress.XtraCharts.Native;
 using Xunit;
 using static Charts.Tests.ChartTestUtils;
@@ -27,7 +28,7 @@ namespace Charts.Tests {
 			return new PaletteRepository()[name][index].Color;
 		}
 
-		// Job 2: values summed per argument in series order; a negative value stacks down from zero.
+		// Values summed per argument in series order; a negative value stacks down from zero.
 		[Fact]
 		public void StackedBarsSumPerArgumentAndStackNegativesDownward() {
 			Chart chart = CreateChart();
@@ -61,7 +62,7 @@ namespace Charts.Tests {
 				Assert.Equal(zeroAndTop[2 * i + 1], item.Value, 6);
 			}
 		}
-		// Job 2: full-stacked bars are shares of each argument's total, labelled as percentages.
+		// Full-stacked bars are shares of each argument's total, labelled as percentages.
 		[Fact]
 		public void FullStackedBarsShowSharesLabelledAsPercentages() {
 			Chart chart = CreateChart();
@@ -76,6 +77,10 @@ namespace Charts.Tests {
 				Assert.Equal("25.00%", a.View.LabelViewInfos[0].Text);
 				Assert.Equal("75.00%", b.View.LabelViewInfos[0].Text);
 			}
+			// The share is rounded with Math.Round, which takes 0 to 15 digits; 16 throws with the localizer's message.
+			PercentOptions options = ((FullStackedBarSeriesView)a.View).PointOptions.PercentOptions;
+			ArgumentException e = Assert.Throws<ArgumentException>(() => options.ValuePercentPrecision = 16);
+			Assert.Equal(ChartLocalizer.GetString(ChartStringId.MsgIncorrectValuePercentPrecision), e.Message);
 		}
 		// The share of a value among the values of its sign, and its label text by PercentOptions.
 		[Theory]
@@ -95,7 +100,7 @@ namespace Charts.Tests {
 			Assert.Equal(top, ((StackedBarSeriesView)first.View).ValueCache[0].Value, 6);
 			Assert.Equal(text.Replace(".", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator), first.View.LabelViewInfos[0].Text);
 		}
-		// Job 3: each marker kind is drawn as its shape (probes in units of the marker's radius).
+		// Each marker kind is drawn as its shape (probes in units of the marker's radius).
 		[Theory]
 		[InlineData(MarkerKind.Square, 0.85, 0.85, 0, 1.3)]
 		[InlineData(MarkerKind.Circle, 0.9, 0, 0.8, 0.8)]
@@ -121,7 +126,7 @@ namespace Charts.Tests {
 				Assert.False(Near(Pixel(bitmap, chart, 1, 1.5, (int)(outX * 30), (int)(outY * 30)), color, 60));
 			}
 		}
-		// Job 3: the line joins the points in argument order, with the style's thickness and dashes,
+		// The line joins the points in argument order, with the style's thickness and dashes,
 		// antialiased as the view says, with its shadow.
 		[Fact]
 		public void LineJoinsPointsInArgumentOrderWithItsStyleAndShadow() {
@@ -140,7 +145,7 @@ namespace Charts.Tests {
 				// Joined in the order of adding, a line would pass here.
 				Assert.False(Near(Pixel(bitmap, chart, 1, 1.5), color, 60));
 				Point from = ((IPointMapping)chart.Diagram).GetScreenPoint(1.2, 2.5), to = ((IPointMapping)chart.Diagram).GetScreenPoint(1.8, 2.5);
-				int lit = 0, shadow = 0, blended = 0;
+				int lit = 0, shadow = 0;
 				for(int x = from.X; x < to.X; x++) {
 					if(Near(bitmap.GetPixel(x, from.Y - 1), color, 40))
 						lit++;
@@ -156,7 +161,7 @@ namespace Charts.Tests {
 					Assert.True(CountBlended(smooth, a, color) > 0);
 			}
 		}
-		// Job 4: the high-low bar with the open and close ticks ShowOpenClose asks for; a point
+		// The high-low bar with the open and close ticks ShowOpenClose asks for; a point
 		// whose close falls is drawn in the reduction colour.
 		[Theory]
 		[InlineData(StockType.Both, true, true)]
@@ -194,7 +199,7 @@ namespace Charts.Tests {
 				Assert.Equal(thickness, CountPixels(bitmap, Palette("Bright", 0), new Rectangle(close.X, close.Y - 8, 1, 17), 40));
 			}
 		}
-		// Job 4: a falling candle has a filled body, a rising one a hollow body; a reduction takes
+		// A falling candle has a filled body, a rising one a hollow body; a reduction takes
 		// the reduction colour.
 		[Fact]
 		public void CandleSticksFillFallingBodiesAndColourReductions() {
@@ -231,7 +236,7 @@ namespace Charts.Tests {
 			}
 			Assert.Equal(expected, actual);
 		}
-		// Job 6: a Top label sits past the bar's end (below a negative bar) on a connector; a
+		// A Top label sits past the bar's end (below a negative bar) on a connector; a
 		// Center label in the middle of the bar.
 		[Theory]
 		[InlineData(BarSeriesLabelPosition.Top)]
@@ -257,7 +262,7 @@ namespace Charts.Tests {
 				Assert.True(CountPixels(bitmap, Color.White, down, 3) > 0);
 			}
 		}
-		// Job 6: point labels up and right of the point on the label's angle, stacked labels in the
+		// Point labels up and right of the point on the label's angle, stacked labels in the
 		// middle of their segment, stock labels above the high value.
 		[Fact]
 		public void PointStackedAndStockLabelsAreDrawnWhereTheirViewsPutThem() {
@@ -285,7 +290,7 @@ namespace Charts.Tests {
 				Assert.True(CountPixels(stockBitmap, Color.White, rect, 3) > 0);
 			}
 		}
-		// Job 6: labels past the chart's edge shrink the plot until they fit.
+		// Labels past the chart's edge shrink the plot until they fit.
 		[Fact]
 		public void PlotShrinksWhenLabelsOverflowTheChart() {
 			Chart chart = CreateChart();
@@ -299,7 +304,7 @@ namespace Charts.Tests {
 			Assert.True(((IPointMapping)chart.Diagram).Bounds.Top > top);
 			Assert.True(series.View.LabelViewInfos[1].BorderRect.Top >= 0);
 		}
-		// Job 13: the container's handlers, raised once per point and pass, colour the pixels.
+		// The container's handlers, raised once per point and pass, colour the pixels.
 		[Fact]
 		public void CustomDrawHandlersColourThePixelsOncePerPass() {
 			TestContainer container = new TestContainer();
@@ -333,7 +338,7 @@ namespace Charts.Tests {
 				Assert.True(Near(Pixel(bitmap, stocks.Chart, 0.1, 18), Palette("Bright", 0), 40));
 			}
 		}
-		// Job 14: with ColorEach every point takes its own palette colour.
+		// With ColorEach every point takes its own palette colour.
 		[Fact]
 		public void ColorEachColoursEachPointFromThePalette() {
 			Chart chart = CreateChart();
@@ -344,7 +349,7 @@ namespace Charts.Tests {
 				for(int i = 0; i < 3; i++)
 					Assert.True(Near(Pixel(bitmap, chart, i, 1.5), Palette("Bright", i), 40));
 		}
-		// Job 14: the chart's AppearanceName switches the palette the series take and the colours
+		// The chart's AppearanceName switches the palette the series take and the colours
 		// the plot and markers fall back to.
 		[Fact]
 		public void AppearanceNameSwitchesSeriesAndPlotColours() {

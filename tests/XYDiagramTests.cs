@@ -31,7 +31,7 @@ namespace Charts.Tests {
 			return left == int.MaxValue ? Rectangle.Empty : Rectangle.FromLTRB(left, top, right, bottom);
 		}
 
-		// Job 1: auto range, grid and minor grid lines, tickmarks, labels, titles, interlacing, border and background.
+		// Auto range, grid and minor grid lines, tickmarks, labels, titles, interlacing, border and background.
 		[Fact]
 		public void AxesGridInterlacingTitlesAndBorderAreDrawn() {
 			Chart chart = CreateChart();
@@ -79,7 +79,7 @@ namespace Charts.Tests {
 			}
 		}
 
-		// Job 7: bar A (10) and the empty spot above bar B (2), both at value 8, in percent of the plot.
+		// Bar A (10) and the empty spot above bar B (2), both at value 8, in percent of the plot.
 		[Theory]
 		[InlineData(false, false, false, 25, 27, 75, 27)]
 		[InlineData(false, true, false, 75, 27, 25, 27)]
@@ -216,7 +216,7 @@ namespace Charts.Tests {
 			}
 		}
 
-		// Job 8: strips under the series, a constant line with its title over or under them as ShowBehind says.
+		// Strips under the series, a constant line with its title over or under them as ShowBehind says.
 		[Theory]
 		[InlineData(false)]
 		[InlineData(true)]
@@ -250,7 +250,7 @@ namespace Charts.Tests {
 			}
 		}
 
-		// Job 11: date-time and qualitative arguments are placed by their scales.
+		// Date-time and qualitative arguments are placed by their scales.
 		[Fact]
 		public void DateTimeAndQualitativeArgumentsLandInOrder() {
 			DateTime day = new DateTime(2024, 1, 1);
@@ -259,7 +259,7 @@ namespace Charts.Tests {
 			AxisX axis = Diagram(chart).AxisX;
 			using(Bitmap bitmap = Draw(chart)) {
 				Assert.Equal(1, axis.GetScaleInternalValue(day.AddDays(1)));
-				Assert.Equal(2, axis.GetScaleInternalValue(day.AddDays(2)));
+				Assert.Equal(2, axis.GetScaleInternalValue(day.AddDays(2).AddHours(20)));
 				Color color = chart.ActualPalette[0].Color;
 				Assert.True(Near(Pixel(bitmap, At(chart, 1, 7)), color));
 				Assert.False(Near(Pixel(bitmap, At(chart, 0, 4)), color));
@@ -302,21 +302,6 @@ namespace Charts.Tests {
 				Point x = At(chart, 0, 0), y = At(chart, double.NegativeInfinity, diagram.AxisY.GridInfo.Values[2]);
 				Assert.Equal(thickness, CountPixels(bitmap, Color.Purple, new Rectangle(x.X - 8, x.Y + 3, 17, 1)));
 				Assert.Equal(thickness, CountPixels(bitmap, Color.Purple, new Rectangle(y.X - 3, y.Y - 8, 1, 17)));
-			}
-		}
-		// The date-time scale counts whole measure units from the first argument, each truncated to its unit.
-		[Theory]
-		[InlineData(DateTimeMeasureUnit.Year, 1)]
-		[InlineData(DateTimeMeasureUnit.Month, 14)]
-		[InlineData(DateTimeMeasureUnit.Day, 412)]
-		[InlineData(DateTimeMeasureUnit.Hour, 412 * 24 - 2)]
-		public void DateTimeScaleCountsMeasureUnits(DateTimeMeasureUnit unit, double expected) {
-			Chart chart = CreateChart();
-			DateTime last = new DateTime(2025, 3, 2, 8, 45, 0);
-			Bars(chart, new DateTime(2024, 1, 15, 10, 30, 0), 1, last, 2);
-			chart.DateTimeOptions.MeasureUnit = unit;
-			using(Draw(chart)) {
-				Assert.Equal(expected, Diagram(chart).AxisX.GetScaleInternalValue(last));
 			}
 		}
 

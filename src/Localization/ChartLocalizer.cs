@@ -23,6 +23,7 @@ namespace DevExpress.XtraCharts.Localization {
 			table[ChartStringId.MsgIncorrectTickmarkMinorLength] = "The minor tickmark length must be greater than 0.";
 			table[ChartStringId.MsgIncorrectTickmarkMinorThickness] = "The minor tickmark thickness must be greater than 0.";
 			table[ChartStringId.MsgIncorrectTickmarkThickness] = "The tickmark thickness must be greater than 0.";
+			table[ChartStringId.MsgIncorrectValuePercentPrecision] = "The precision of a share must be from 0 to 15.";
 			table[ChartStringId.MsgInvalidScaleType] = "The argument scale of the chart is of another type.";
 			return table;
 		}

@@ -14,6 +14,7 @@ namespace DevExpress.XtraCharts.Localization {
 		MsgIncorrectTickmarkMinorLength,
 		MsgIncorrectTickmarkMinorThickness,
 		MsgIncorrectTickmarkThickness,
+		MsgIncorrectValuePercentPrecision,
 		MsgInvalidScaleType
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Drawing;
+using DevExpress.Data;
 using DevExpress.XtraCharts.Native;
 using DevExpress.XtraCharts.Localization;
 

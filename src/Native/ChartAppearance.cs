@@ -5,12 +5,10 @@ namespace DevExpress.XtraCharts.Native {
 		Color backColor;
 		Color borderColor;
 		Color titleColor;
-		RectangleFillStyle fillStyle = AppearanceRepository.CreateSolidFill();
 
 		internal Color BackColor { get { return backColor; } }
 		internal Color BorderColor { get { return borderColor; } }
 		internal Color TitleColor { get { return titleColor; } }
-		internal RectangleFillStyle FillStyle { get { return fillStyle; } }
 
 		internal ChartAppearance(Color backColor, Color borderColor, Color titleColor) {
 			this.backColor = backColor;

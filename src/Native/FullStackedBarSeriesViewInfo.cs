@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using DevExpress.Data;
 
 using DevExpress.XtraCharts.Native;
 using DevExpress.XtraCharts.Localization;

@@ -11,7 +11,6 @@ namespace DevExpress.XtraCharts.Native {
 
 		internal IHitTest Object { get { return obj; } }
 		internal Rectangle Bounds { get { return bounds; } }
-		internal Region Region { get { return region; } }
 
 		internal HitTestParams(IHitTest obj, Rectangle bounds) {
 			this.obj = obj;

@@ -8,8 +8,6 @@ namespace DevExpress.XtraEditors.Controls {
 		internal ComboBoxItemCollection(ComboBox.ObjectCollection items) {
 			this.items = items;
 		}
-		public int Count { get { return items.Count; } }
-		public object this[int index] { get { return items[index]; } }
 		public int Add(object item) {
 			return items.Add(item);
 		}

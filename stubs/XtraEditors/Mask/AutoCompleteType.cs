@@ -1,9 +1,6 @@
 // Stand-in for the editor library's mask auto-complete modes.
 namespace DevExpress.XtraEditors.Mask {
 	public enum AutoCompleteType {
-		Default,
-		None,
-		Strong,
-		Optimistic
+		Default
 	}
 }

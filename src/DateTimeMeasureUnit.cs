@@ -1,3 +1,0 @@
-namespace DevExpress.XtraCharts {
-	public enum DateTimeMeasureUnit { Year, Month, Day, Hour, Minute, Second }
-}
