@@ -20,7 +20,7 @@ namespace DevExpress.XtraCharts {
 		/// bounds, to screen pixels. Steps are appended in order, so rotation must come before the
 		/// reverses and the screen translation must come last.
 		/// </summary>
-		class Engine2D {
+		class Engine2D : IDisposable {
 			Matrix matrix = new Matrix();
 
 			public Engine2D(XYDiagram diagram) {
@@ -76,6 +76,10 @@ namespace DevExpress.XtraCharts {
 				matrix.TransformPoints(res);
 				return res;
 			}
+
+			public void Dispose() {
+				matrix.Dispose();
+			}
 		}
 		#endregion
 
@@ -129,8 +133,8 @@ namespace DevExpress.XtraCharts {
 		Point[] IPointMapping.InterimPoints2ScreenPoints(Point[] points) {
 			// A new matrix is built on every call, so changes to rotation or reverse take effect
 			// at once.
-			XYDiagram.Engine2D engine = new Engine2D(this);
-			return engine.Transform(points);
+			using (XYDiagram.Engine2D engine = new Engine2D(this))
+				return engine.Transform(points);
 		}
 
 		Point IPointMapping.GetInterimPoint(double argument, double value) {
