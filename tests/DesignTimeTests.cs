@@ -31,6 +31,9 @@ namespace Charts.Tests {
 		public void OnComponentChanged() { }
 	}
 
+	// A caller's own kind of constant line.
+	public class MarkedLine : ConstantLine { }
+
 	// The host's type resolution: the code names types without their assembly.
 	class TypeResolution : ITypeResolutionService {
 		public Type GetType(string name) { return ReflectionHelper.GetTypeByTypeName(name); }
@@ -105,6 +108,22 @@ namespace Charts.Tests {
 			Assert.Equal(code, Serialize(restored, new CodeStatementCollection()));
 			Assert.Equal(new[] { 40.0, 60.0 }, new[] { restored.AxisX.Strips[0].MinLimit.Value, restored.AxisX.Strips[0].MaxLimit.Value });
 			Assert.Same(restored.AxisX, ChartDesignHelper.GetOwner(restored.AxisX.ConstantLines[1]));
+
+			// A caller's own kind of line first: the array still takes every line, and both are read back.
+			XYDiagram mixed = (XYDiagram)CreateChart().Diagram;
+			mixed.AxisY.ConstantLines.Add(new MarkedLine());
+			mixed.AxisY.ConstantLines.Add(new ConstantLine("Plain", 5));
+			statements = new CodeStatementCollection();
+			code = Serialize(mixed, statements);
+			Assert.Contains("xydiagram1.AxisY.ConstantLines.AddRange(new DevExpress.XtraCharts.ConstantLine[] {", code);
+			manager = CreateManager();
+			using(manager.CreateSession()) {
+				new ChartItemSerializer().Deserialize(manager, statements);
+				restored = (XYDiagram)((IDesignerSerializationManager)manager).GetInstance("xydiagram1");
+				Assert.Empty(manager.Errors);
+			}
+			Assert.IsType<MarkedLine>(restored.AxisY.ConstantLines[0]);
+			Assert.Equal(5, restored.AxisY.ConstantLines[1].Value);
 		}
 
 		// The element of a hide rule, in the state that hides its value or in the state that shows it.
@@ -207,6 +226,11 @@ namespace Charts.Tests {
 			GridContext stockContext = new GridContext(stock);
 			Assert.Equal(new[] { "Argument", "Low", "High", "Open", "Close" }, sorting.Converter.GetStandardValues(stockContext).Cast<object>().Select(k => sorting.Converter.ConvertToString(stockContext, k)));
 			Assert.Equal(SortingKey.Value_4, sorting.Converter.ConvertFromString(stockContext, "Close"));
+			// A grid new to series that shows two at once has no single view to caption the keys by.
+			SortingKeyConverter fresh = new SortingKeyConverter();
+			GridContext both = new GridContext(new object[] { series, stock });
+			Assert.Empty(fresh.GetStandardValues(both));
+			Assert.Equal("Value_1", fresh.ConvertToString(both, SortingKey.Value_1));
 		}
 
 		// The palette and appearance names on the chart control list the chart's repositories, and

@@ -30,11 +30,9 @@ namespace DevExpress.XtraCharts.Design
 			// emitted.
 			if (arrayList.Count == 0)
 				return null;
-			IEnumerator enumerator = collection.GetEnumerator();
-			enumerator.MoveNext();
 			CodeArrayCreateExpression arrayExpression = new CodeArrayCreateExpression();
-			// The array element type is the runtime type of the first item in the collection.
-			arrayExpression.CreateType = new CodeTypeReference(enumerator.Current.GetType());
+			// The array element type is the one AddRange takes, so items of any subclass fit in it.
+			arrayExpression.CreateType = new CodeTypeReference(value.GetType().GetMethod("AddRange").GetParameters()[0].ParameterType.GetElementType());
 			foreach (object expression in arrayList) {
 				CodeExpression exp = (CodeExpression)expression;
 				arrayExpression.Initializers.Add(exp);

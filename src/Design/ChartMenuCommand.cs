@@ -22,12 +22,11 @@ namespace DevExpress.XtraCharts.Design {
 			// With no existing command, this one is neither registered with the service nor
 			// stacked.
 			if (oldCommand == null) return;
-			// Stacks are keyed by hash code, so services with equal hash codes share them.
-			int commandServiceHashCode = service.GetHashCode();
-			Hashtable commandsStacks = (Hashtable)chartCommandsStacks[commandServiceHashCode];
+			// Stacks are keyed by the service itself, so each service has its own.
+			Hashtable commandsStacks = (Hashtable)chartCommandsStacks[service];
 			if (commandsStacks == null) {
 				commandsStacks = new Hashtable();
-				chartCommandsStacks[commandServiceHashCode] = commandsStacks;
+				chartCommandsStacks[service] = commandsStacks;
 			}
 			ArrayList commands = (ArrayList)commandsStacks[commandID];
 			if (commands == null) {
@@ -49,7 +48,7 @@ namespace DevExpress.XtraCharts.Design {
 		}
 		public void Dispose() {
 			if (service == null) return;
-			Hashtable commandsStacks = (Hashtable)chartCommandsStacks[service.GetHashCode()];
+			Hashtable commandsStacks = (Hashtable)chartCommandsStacks[service];
 			if (commandsStacks == null) return;
 			ArrayList commands = (ArrayList)commandsStacks[CommandID];
 			if (commands == null || !commands.Contains(this)) return;
@@ -77,7 +76,7 @@ namespace DevExpress.XtraCharts.Design {
 			handled = false;
 			base.Invoke();
 			if (handled || service == null) return;
-			Hashtable commandsStacks = (Hashtable)chartCommandsStacks[service.GetHashCode()];
+			Hashtable commandsStacks = (Hashtable)chartCommandsStacks[service];
 			if (commandsStacks == null) return;
 			ArrayList commands = (ArrayList)commandsStacks[CommandID];
 			if (commands == null) return;

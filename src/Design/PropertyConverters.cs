@@ -257,8 +257,8 @@ namespace DevExpress.XtraCharts.Design {
 		public override TypeConverter.StandardValuesCollection GetStandardValues(ITypeDescriptorContext context) {
 			InitializeNames(context);
 			ArrayList list = new ArrayList();
-			// names stays null when no series with a view is found, so this loop would throw.
-			for (int i = 0; i < names.Length; i++)
+			// names stays null when no series with a view is found; the list is empty then.
+			for (int i = 0; names != null && i < names.Length; i++)
 				list.Add((SortingKey)i);
 			return new TypeConverter.StandardValuesCollection(list);
 		}
@@ -266,7 +266,9 @@ namespace DevExpress.XtraCharts.Design {
 			if ((value is SortingKey) && (destinationType == typeof(string))) {
 				InitializeNames(context);
 				// The key is used as an array index, so it must lie between 0 and PointDimension.
-				return names[(int)value];
+				// Without names the key's own name is shown.
+				if (names != null)
+					return names[(int)value];
 			}
 			return base.ConvertTo(context, culture, value, destinationType);
 		}
@@ -277,7 +279,7 @@ namespace DevExpress.XtraCharts.Design {
 			string stringValue = value as string;
 			if (stringValue is string) {
 				InitializeNames(context);
-				for (int i = 0; i < names.Length; i++)
+				for (int i = 0; names != null && i < names.Length; i++)
 					if (names[i] == stringValue)
 						return (SortingKey)i;
 			}

@@ -14,6 +14,7 @@ namespace DevExpress.XtraCharts.Design {
 			if (rk == null)
 				return defaultValue;
 			object obj = rk.GetValue(entry);
+			rk.Close();
 			if (obj is bool)
 				return (bool)obj;
 			try {
@@ -29,6 +30,7 @@ namespace DevExpress.XtraCharts.Design {
 			if (rk == null)
 				throw new InvalidOperationException();
 			rk.SetValue(entry, value);
+			rk.Close();
 		}
 	}
 }
