@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Globalization;
+using System.Threading;
 using DevExpress.XtraCharts;
 using DevExpress.XtraCharts.Localization;
 using DevExpress.XtraCharts.Native;
@@ -81,6 +82,21 @@ namespace Charts.Tests {
 			PercentOptions options = ((FullStackedBarSeriesView)a.View).PointOptions.PercentOptions;
 			ArgumentException e = Assert.Throws<ArgumentException>(() => options.ValuePercentPrecision = 16);
 			Assert.Equal(ChartLocalizer.GetString(ChartStringId.MsgIncorrectValuePercentPrecision), e.Message);
+			// The totals kept for a drawn chart do not keep the chart alive once the caller drops it. The
+			// chart is made on a thread of its own, as Mono's collector takes any live stack word for a reference.
+			WeakReference dropped = null;
+			Thread thread = new Thread(() => {
+				Chart other = CreateChart();
+				AddSeries(other, "A", ViewType.FullStackedBar, "Q1", 1);
+				Draw(other).Dispose();
+				dropped = new WeakReference(other);
+			});
+			thread.Start();
+			thread.Join();
+			GC.Collect();
+			GC.WaitForPendingFinalizers();
+			GC.Collect();
+			Assert.False(dropped.IsAlive);
 		}
 		// The share of a value among the values of its sign, and its label text by PercentOptions.
 		[Theory]

@@ -63,10 +63,10 @@ namespace DevExpress.XtraCharts.Native {
 			// Hit-test bounds use the same rotation and anchor as the drawn text, so clicks match
 			// what is shown.
 			RegisterInHitTestController(gr, font, angle, nearTextPosition);
-			RotatedTextUtils.DrawRotatedStringNearPoint(gr, text, font,
-				GraphicUtils.CreateBrush(hitTestInfo.State, title.ActualTextColor), location, 
-				nearTextPosition, (StringFormat.GenericDefault.Clone() as StringFormat), angle, 
-				!hitTestInfo.State.Normal, title.Antialiasing);
+			using (Brush brush = GraphicUtils.CreateBrush(hitTestInfo.State, title.ActualTextColor))
+			using (StringFormat format = StringFormat.GenericDefault.Clone() as StringFormat)
+				RotatedTextUtils.DrawRotatedStringNearPoint(gr, text, font, brush, location,
+					nearTextPosition, format, angle, !hitTestInfo.State.Normal, title.Antialiasing);
 		}
 		void RegisterInHitTestController(Graphics gr, Font font, float angle, NearTextPosition nearTextPosition) {
 			Rectangle bounds = RotatedTextUtils.GetBoundsNearPoint(gr, location, font, text, angle, nearTextPosition);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Runtime.CompilerServices;
 using DevExpress.Utils;
 
 namespace DevExpress.XtraCharts.Native {
@@ -56,7 +57,8 @@ namespace DevExpress.XtraCharts.Native {
 
 		#region Nested Type : AccumulatorRepository
 		class AccumulatorRepository {
-			Hashtable hash = new Hashtable();
+			// Keyed weakly, so a chart the caller has dropped is collected with its totals.
+			ConditionalWeakTable<Chart, AccumulatorHashtable> hash = new ConditionalWeakTable<Chart, AccumulatorHashtable>();
 			/// <summary>
 			/// Rebuilds all totals from every series before any series is stacked.
 			/// </summary>
@@ -84,12 +86,7 @@ namespace DevExpress.XtraCharts.Native {
 				get {
 					if (chart == null)
 						return null;
-					if (!hash.Contains(chart)) {
-						AccumulatorHashtable accHash = new AccumulatorHashtable();
-						hash.Add(chart, accHash);
-						return accHash;
-					}
-					return (AccumulatorHashtable)hash[chart];
+					return hash.GetOrCreateValue(chart);
 				}
 			}
 		}

@@ -149,8 +149,10 @@ namespace DevExpress.XtraCharts.Native {
 					int height = CorrectValueByError(rowHeight, ref _rowHeightError);
 					
 					int x = layoutX;
+					// Each row hands out the width remainder anew, so every full row fills the width.
+					int _widthError = widthError;
 					for (int j = 0; j < actualDimension; j++) {
-						int _width = CorrectValueByError(width, ref widthError);												
+						int _width = CorrectValueByError(width, ref _widthError);												
 						areaBounds[areaIndex++] = ConstructRectangle(x, y, _width, height);
 						x += _width;
 					}

@@ -53,6 +53,7 @@ namespace DevExpress.XtraCharts.Native {
 					gr.DrawString(text, label.Font, brush, borderRect, sf);
 			} finally {
 				gr.TextRenderingHint = TextRenderingHint.SystemDefault;
+				sf.Dispose();
 			}
 		}
 		RectangleF CalcBorderRect(Graphics gr, IPointMapping mapping) {

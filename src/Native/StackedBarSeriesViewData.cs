@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Runtime.CompilerServices;
 
 namespace DevExpress.XtraCharts.Native {
 	/// <summary>
@@ -68,25 +69,21 @@ namespace DevExpress.XtraCharts.Native {
 
 		#region Nested Type : SummaryRepository
 		class SummaryRepository {
-			Hashtable hash = new Hashtable();
+			// Keyed weakly, so a chart the caller has dropped is collected with its totals.
+			ConditionalWeakTable<Chart, SummaryHashtable> hash = new ConditionalWeakTable<Chart, SummaryHashtable>();
 			public SummaryHashtable this[Chart chart] {
 				get {
 					// A null chart yields null, and callers then produce zero-height bars.
 					if (chart == null)
 						return null;
-					if (!hash.Contains(chart)) {
-						SummaryHashtable summaryHash = new SummaryHashtable();
-						hash.Add(chart, summaryHash);
-						return summaryHash;
-					}
-					return (SummaryHashtable)hash[chart];
+					return hash.GetOrCreateValue(chart);
 				}
 			}
 		}
 		#endregion
 
 		/// <summary>
-		/// Static and shared by all stacked views. A chart entry is never removed from it.
+		/// Static and shared by all stacked views. A chart's entry goes when the chart is collected.
 		/// </summary>
 		static SummaryRepository summaryRepository = new SummaryRepository();
 
