@@ -75,6 +75,16 @@ namespace Charts.Tests {
 			return writer.ToString();
 		}
 
+		// The designer code read back under a new manager: the diagram it builds.
+		static XYDiagram ReadBack(CodeStatementCollection statements) {
+			DesignerSerializationManager manager = CreateManager();
+			using(manager.CreateSession()) {
+				new ChartItemSerializer().Deserialize(manager, statements);
+				Assert.Empty(manager.Errors);
+				return (XYDiagram)((IDesignerSerializationManager)manager).GetInstance("xydiagram1");
+			}
+		}
+
 		// The diagram with a changed axis, a strip and two constant lines becomes designer code that assigns
 		// only what changed and adds the lines at once; the code read back gives the same diagram. The
 		// range's Min comes before its Max, so it is read back only while the diagram is loading.
@@ -98,13 +108,7 @@ namespace Charts.Tests {
 			Assert.Single(code.Split('\n'), l => l.Contains("ConstantLines.AddRange"));
 			Assert.Contains("xydiagram1.AxisX.ConstantLines.AddRange(new DevExpress.XtraCharts.ConstantLine[] {", code);
 
-			DesignerSerializationManager manager = CreateManager();
-			XYDiagram restored;
-			using(manager.CreateSession()) {
-				new ChartItemSerializer().Deserialize(manager, statements);
-				restored = (XYDiagram)((IDesignerSerializationManager)manager).GetInstance("xydiagram1");
-				Assert.Empty(manager.Errors);
-			}
+			XYDiagram restored = ReadBack(statements);
 			Assert.Equal(code, Serialize(restored, new CodeStatementCollection()));
 			Assert.Equal(new[] { 40.0, 60.0 }, new[] { restored.AxisX.Strips[0].MinLimit.Value, restored.AxisX.Strips[0].MaxLimit.Value });
 			Assert.Same(restored.AxisX, ChartDesignHelper.GetOwner(restored.AxisX.ConstantLines[1]));
@@ -116,12 +120,7 @@ namespace Charts.Tests {
 			statements = new CodeStatementCollection();
 			code = Serialize(mixed, statements);
 			Assert.Contains("xydiagram1.AxisY.ConstantLines.AddRange(new DevExpress.XtraCharts.ConstantLine[] {", code);
-			manager = CreateManager();
-			using(manager.CreateSession()) {
-				new ChartItemSerializer().Deserialize(manager, statements);
-				restored = (XYDiagram)((IDesignerSerializationManager)manager).GetInstance("xydiagram1");
-				Assert.Empty(manager.Errors);
-			}
+			restored = ReadBack(statements);
 			Assert.IsType<MarkedLine>(restored.AxisY.ConstantLines[0]);
 			Assert.Equal(5, restored.AxisY.ConstantLines[1].Value);
 		}
