@@ -482,17 +482,16 @@ namespace DevExpress.XtraCharts {
         /// </summary>
         internal int GetAxisLabelOffset(int staggeredOffset) {
             int tickmarkOffset = tickmarks.CalcTotalOutsideOffset();
-            int notNullTickmarkOffset = SignOfOffset1 * (Math.Abs(tickmarkOffset) + 2);
-            return Math.Sign(notNullTickmarkOffset) * (Math.Abs(notNullTickmarkOffset) + staggeredOffset);
+            int nonZeroTickmarkOffset = SignOfOffset1 * (Math.Abs(tickmarkOffset) + 2);
+            return Math.Sign(nonZeroTickmarkOffset) * (Math.Abs(nonZeroTickmarkOffset) + staggeredOffset);
         }
         /// <summary>
         /// Stacks the title beyond the unstaggered label offset, the label size and another 2 px.
         /// For example, a label offset of -7 with a label size of 15 gives -24.
         /// </summary>
         internal int GetAxisTitleOffset() {
-            int labelOffsetHalf = GetAxisLabelOffset(0);
-            int titleSize = label.Size;
-            return Math.Sign(labelOffsetHalf) * (Math.Abs(labelOffsetHalf) + titleSize + 2);
+            int labelOffset = GetAxisLabelOffset(0);
+            return Math.Sign(labelOffset) * (Math.Abs(labelOffset) + label.Size + 2);
         }
         /// <summary>
         /// Vertical titles are turned -90 degrees, or 90 when the perpendicular axis is reversed.

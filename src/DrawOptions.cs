@@ -54,8 +54,8 @@ namespace DevExpress.XtraCharts {
 			// receive an explicit fill instead of Empty.
 			if(patternMarker.FillStyle.FillMode == FillMode.Empty) {
 				RootAppearance appearance = CommonUtils.GetActualAppearance(patternMarker);
-				MarkerAppearance patternAppearance = appearance.PointSeriesViewAppearance.MarkerAppearance;
-				result.FillStyle.Assign(patternAppearance.FillStyle);
+				MarkerAppearance markerAppearance = appearance.PointSeriesViewAppearance.MarkerAppearance;
+				result.FillStyle.Assign(markerAppearance.FillStyle);
 			}
 			return result;
 		}

@@ -67,8 +67,8 @@ namespace DevExpress.XtraCharts {
 			return base.GetHashCode();
 		}
 		public override bool Equals(object obj) {
-			InsideRectangularBorder orb = obj as InsideRectangularBorder;
-			return orb != null && base.Equals(obj);
+			InsideRectangularBorder border = obj as InsideRectangularBorder;
+			return border != null && base.Equals(obj);
 		}
 	}
 }

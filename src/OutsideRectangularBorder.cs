@@ -70,8 +70,8 @@ namespace DevExpress.XtraCharts {
 			return base.GetHashCode();
 		}
 		public override bool Equals(object obj) {
-			OutsideRectangularBorder irb = obj as OutsideRectangularBorder;
-			return irb != null && base.Equals(obj);
+			OutsideRectangularBorder border = obj as OutsideRectangularBorder;
+			return border != null && base.Equals(obj);
 		}
 	}
 }

@@ -57,7 +57,7 @@ namespace DevExpress.XtraCharts {
 				return;
 			// The color is resolved before branching because both the filled strips and the
 			// outline use it.
-			Color use = GetColor(hitTestState, borderSelection, color);
+			Color actualColor = GetColor(hitTestState, borderSelection, color);
 			if (Visible) {
 				int actualThickness = GetActualThickness(thickness);
 				Rectangle topRect = GetTopBorder(rect, hitTestState.Select, hitTestState.Hot, borderSelection, actualThickness);
@@ -66,7 +66,7 @@ namespace DevExpress.XtraCharts {
 				Rectangle rightRect = GetRightBorder(rect, hitTestState.Select, hitTestState.Hot, borderSelection, actualThickness);
 				// One brush fills all four strips, so the border is painted as four separate fills
 				// rather than one outline.
-				using (Brush br = new SolidBrush(use)) {
+				using (Brush br = new SolidBrush(actualColor)) {
 					gr.FillRectangle(br, topRect);
 					gr.FillRectangle(br, bottomRect);
 					gr.FillRectangle(br, leftRect);
@@ -74,7 +74,7 @@ namespace DevExpress.XtraCharts {
 				}
 			}
 			else if (borderSelection) {
-				using (Pen pen = new Pen(use, 1)) {
+				using (Pen pen = new Pen(actualColor, 1)) {
 					// Width and height shrink by 1 because a one-pixel pen in DrawRectangle covers
 					// one pixel past the right and bottom edges. A 100x50 rectangle is outlined as
 					// 99x49 so the line stays inside it.

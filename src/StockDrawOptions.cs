@@ -2,23 +2,23 @@ using System.ComponentModel;
 
 namespace DevExpress.XtraCharts {
 	public class StockDrawOptions : FinancialDrawOptions {
-		StockType stockType;
+		StockType showOpenClose;
 
 		[Description("Gets or sets a value which indicates if \"open\" and \"close\" values should be shown in the Stock Series View when implementing custom drawing in the chart control.")]
 		public StockType ShowOpenClose {
-			get { return stockType; }
-			set { stockType = value; }
+			get { return showOpenClose; }
+			set { showOpenClose = value; }
 		}
 		/// <summary>
 		/// Copies the view's ShowOpenClose once at construction. Later changes on either side are
 		/// not carried over.
 		/// </summary>
 		internal StockDrawOptions(StockSeriesView view) : base(view) {
-			this.stockType = view.ShowOpenClose;
+			this.showOpenClose = view.ShowOpenClose;
 		}
 
 		/// <summary>
-		/// Used by CreateInstance for cloning, after which DeepClone copies stockType from the
+		/// Used by CreateInstance for cloning, after which DeepClone copies showOpenClose from the
 		/// source.
 		/// </summary>
 		protected StockDrawOptions() {}
@@ -30,7 +30,7 @@ namespace DevExpress.XtraCharts {
 			base.DeepClone(obj);
 			StockDrawOptions other = obj as StockDrawOptions;
 			if (other != null) {
-				stockType = other.stockType;
+				showOpenClose = other.showOpenClose;
 			}
 		}
 	}
