@@ -423,7 +423,7 @@ namespace DevExpress.XtraCharts {
             base.Dispose(disposing);
         }
 
-        internal Point GetScreenPoint2(double axisArgument, double axisValue) {
+        internal Point GetScreenPoint(double axisArgument, double axisValue) {
             return GetScreenPoint(axisArgument, axisValue, 0, 0);
         }
         internal Brush CreateBrush() {

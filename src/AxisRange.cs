@@ -91,7 +91,7 @@ namespace DevExpress.XtraCharts
                 Changing();
 				auto = value;
                 if (!Loading) {
-					SyncronizeValues();
+					SynchronizeValues();
                     Axis.UpdateAutoGridSpacing(double.NaN);
                 }
                 Changed();
@@ -125,7 +125,7 @@ namespace DevExpress.XtraCharts
 				autoMax = 1;
 			} else CorrectRange();
 		}
-		void SyncronizeValues() {
+		void SynchronizeValues() {
 			if(auto) {
 				// Copies the computed range into Min and Max, so that their getters report it
 				// while Auto is on.
@@ -151,7 +151,7 @@ namespace DevExpress.XtraCharts
                 if(seriesArr[i].ActualPoints.Count != 0)
                     UpdateRange(seriesArr[i]);
 			Correct();
-			SyncronizeValues();			
+			SynchronizeValues();			
 		}
 		#endregion
 

@@ -15,17 +15,17 @@ namespace DevExpress.XtraCharts {
 			return new CustomBorder(null, true);
 		}
 
-		internal int CalcActualThickness(HitTestState hitTestState, bool borderSeletion) {
-			return CalcActualThickness(hitTestState, borderSeletion, -1);
+		internal int CalcActualThickness(HitTestState hitTestState, bool borderSelection) {
+			return CalcActualThickness(hitTestState, borderSelection, -1);
 		}
 		/// <summary>
 		/// With border selection on, a hot or selected item gets one extra pixel of thickness, and
 		/// a zero thickness becomes 1 so the highlight still shows. For example, 2 becomes 3 and 0
 		/// becomes 1.
 		/// </summary>
-		internal int CalcActualThickness(HitTestState hitTestState, bool borderSeletion, int thickness) {
+		internal int CalcActualThickness(HitTestState hitTestState, bool borderSelection, int thickness) {
 			int res = GetActualThickness(thickness);
-			if (!borderSeletion)
+			if (!borderSelection)
 				return res;
 			// Thickness is left unchanged in the normal state, even when border selection is on.
 			if (!hitTestState.Normal) {

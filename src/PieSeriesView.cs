@@ -86,7 +86,7 @@ namespace DevExpress.XtraCharts {
 			if (normSumm == 0)
 				normSumm = 1;
 		}
-		internal void DrawAdditianalContent(Graphics gr, Pie pie) {
+		internal void DrawAdditionalContent(Graphics gr, Pie pie) {
 			HitTestState state = ((IHitTest)Series).State;
 			Brush hatchBrush = state.Normal ? null : state.HatchBrush;
 			if (hatchBrush != null)

@@ -131,7 +131,7 @@ namespace DevExpress.XtraCharts {
 				min = double.NegativeInfinity;
 			if (max > range.Max)
 				max = double.PositiveInfinity;
-			Rectangle rect = GraphicUtils.CreateRectangle(Axis.GetScreenPoint2(min, double.NegativeInfinity), Axis.GetScreenPoint2(max, double.PositiveInfinity));
+			Rectangle rect = GraphicUtils.CreateRectangle(Axis.GetScreenPoint(min, double.NegativeInfinity), Axis.GetScreenPoint(max, double.PositiveInfinity));
 			using (Brush brush = new SolidBrush(ActualColor))
 				gr.FillRectangle(brush, rect);
 		}

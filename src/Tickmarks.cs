@@ -231,7 +231,7 @@ namespace DevExpress.XtraCharts.Native {
 	using System;
 	using System.Drawing;
 
-	#region TicmarksViewData
+	#region TickmarksViewData
 	public class TickmarksViewData  {
 		Tickmarks tickmarks;
 		public int Size { get { return size; } }

@@ -21,8 +21,8 @@ namespace DevExpress.XtraCharts.Native {
 				return false;
 			// Both ends share the line's axis value; only the other coordinate differs, from
 			// negative to positive infinity.
-			point1 = constantLine.Axis.GetScreenPoint2(constantLine.Value, double.NegativeInfinity);
-			point2 = constantLine.Axis.GetScreenPoint2(constantLine.Value, double.PositiveInfinity);
+			point1 = constantLine.Axis.GetScreenPoint(constantLine.Value, double.NegativeInfinity);
+			point2 = constantLine.Axis.GetScreenPoint(constantLine.Value, double.PositiveInfinity);
 			return true;
 		}
 		void Draw(Graphics gr) {

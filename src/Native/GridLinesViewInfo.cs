@@ -26,10 +26,10 @@ namespace DevExpress.XtraCharts.Native {
 		internal Point CalcPoint1(double val) {
 			// Negative and positive infinity as the second coordinate give the two ends of each
 			// line across the plot area.
-			return gridLines.Axis.GetScreenPoint2(val, Double.NegativeInfinity);
+			return gridLines.Axis.GetScreenPoint(val, Double.NegativeInfinity);
 		}
 		internal Point CalcPoint2(double val) {
-			return gridLines.Axis.GetScreenPoint2(val, Double.PositiveInfinity);
+			return gridLines.Axis.GetScreenPoint(val, Double.PositiveInfinity);
 		}
 		/// <summary>
 		/// Returns false when hidden and leaves Points1 and Points2 unchanged, so they stay null

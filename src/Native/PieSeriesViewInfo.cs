@@ -203,7 +203,7 @@ namespace DevExpress.XtraCharts.Native {
 			for (; i < pies.Length; i++) {
 				pieDrawOptions = (PieDrawOptions)SeriesPointDrawOptions[i];
 				pies[i].FillContent(gr, pieDrawOptions.Color, View.GetPointColor2(i), pieDrawOptions.FillStyle);
-				View.DrawAdditianalContent(gr, pies[i]);
+				View.DrawAdditionalContent(gr, pies[i]);
 			}
 			i = 0;
 			for (; i < pies.Length; i++) {
