@@ -171,7 +171,7 @@ namespace Charts.Tests {
 			Assert.Equal(new[] { "second", "first", "original" }, calls);
 
 			(topFirst ? second : first).Dispose();
-			Assert.Same(topFirst ? (MenuCommand)first : second, service.FindCommand(id));
+			Assert.Same(topFirst ? first : second, service.FindCommand(id));
 			(topFirst ? first : second).Dispose();
 			Assert.Same(original, service.FindCommand(id));
 			// The emptied stack takes whatever command the service has by then under a new replacement.

@@ -329,24 +329,24 @@ namespace Charts.Tests {
 				if(property.GetIndexParameters().Length > 0)
 					continue;
 				string name = path + "." + property.Name;
-				object a = property.GetValue(source), b = property.GetValue(copy);
-				if(a is ChartElement || a is ChartCollectionBase) {
-					Assert.True(b != null && !ReferenceEquals(a, b), name + " is shared or missing");
-					if(a is ChartElement)
-						AssertCopy(a, b, name, seen);
+				object sourceValue = property.GetValue(source), copyValue = property.GetValue(copy);
+				if(sourceValue is ChartElement || sourceValue is ChartCollectionBase) {
+					Assert.True(copyValue != null && !ReferenceEquals(sourceValue, copyValue), name + " is shared or missing");
+					if(sourceValue is ChartElement)
+						AssertCopy(sourceValue, copyValue, name, seen);
 					else {
-						object[] itemsA = new ArrayList((ICollection)a).ToArray(), itemsB = new ArrayList((ICollection)b).ToArray();
-						Assert.True(itemsA.Length == itemsB.Length, name + " count");
-						for(int i = 0; i < itemsA.Length; i++) {
-							Assert.False(ReferenceEquals(itemsA[i], itemsB[i]), name + "[" + i + "] is shared");
-							AssertCopy(itemsA[i], itemsB[i], name + "[" + i + "]", seen);
+						object[] sourceItems = new ArrayList((ICollection)sourceValue).ToArray(), copyItems = new ArrayList((ICollection)copyValue).ToArray();
+						Assert.True(sourceItems.Length == copyItems.Length, name + " count");
+						for(int i = 0; i < sourceItems.Length; i++) {
+							Assert.False(ReferenceEquals(sourceItems[i], copyItems[i]), name + "[" + i + "] is shared");
+							AssertCopy(sourceItems[i], copyItems[i], name + "[" + i + "]", seen);
 						}
 					}
 				}
-				else if(a is ICollection && b is ICollection)
-					Assert.True(((ICollection)a).Cast<object>().SequenceEqual(((ICollection)b).Cast<object>()), name + " differs");
+				else if(sourceValue is ICollection && copyValue is ICollection)
+					Assert.True(((ICollection)sourceValue).Cast<object>().SequenceEqual(((ICollection)copyValue).Cast<object>()), name + " differs");
 				else
-					Assert.True(Equals(a, b), name + ": " + a + " != " + b);
+					Assert.True(Equals(sourceValue, copyValue), name + ": " + sourceValue + " != " + copyValue);
 			}
 		}
 		class SameReference : IEqualityComparer<object> {

@@ -34,8 +34,7 @@ namespace DevExpress.XtraCharts.Design
 			// The array element type is the one AddRange takes, so items of any subclass fit in it.
 			arrayExpression.CreateType = new CodeTypeReference(value.GetType().GetMethod("AddRange").GetParameters()[0].ParameterType.GetElementType());
 			foreach (object expression in arrayList) {
-				CodeExpression exp = (CodeExpression)expression;
-				arrayExpression.Initializers.Add(exp);
+				arrayExpression.Initializers.Add((CodeExpression)expression);
 			}
 			CodeMethodInvokeExpression methodInvokeExpression = new CodeMethodInvokeExpression();
 			methodInvokeExpression.Method = new CodeMethodReferenceExpression(ce.CodeExpression, "AddRange");

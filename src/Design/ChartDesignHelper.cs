@@ -56,9 +56,9 @@ namespace DevExpress.XtraCharts.Design {
 								// A null argument matches any parameter type, so among several
 								// such overloads the first one enumerated wins.
 								if (parameters[i] != null) {
-									Type t1 = pi[i].ParameterType;
-									Type t2 = parameters[i].GetType();
-									if (t2 != t1 && !t1.IsAssignableFrom(t2)) {
+									Type parameterType = pi[i].ParameterType;
+									Type argumentType = parameters[i].GetType();
+									if (argumentType != parameterType && !parameterType.IsAssignableFrom(argumentType)) {
 										typeCheckSucceeded = false;
 										break;
 									}

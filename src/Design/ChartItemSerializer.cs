@@ -96,8 +96,8 @@ namespace DevExpress.XtraCharts.Design {
 			return obj;
 		}
 		object SerializeInstance(IDesignerSerializationManager manager, object value) {
-			TypeConverter cnvtr = TypeDescriptor.GetConverter(value);
-			InstanceDescriptor idesc = (InstanceDescriptor)cnvtr.ConvertTo(value, typeof(InstanceDescriptor));
+			TypeConverter converter = TypeDescriptor.GetConverter(value);
+			InstanceDescriptor idesc = (InstanceDescriptor)converter.ConvertTo(value, typeof(InstanceDescriptor));
 			if (idesc == null)
 				return null;
 			// If any constructor argument cannot be expressed, the whole instance is abandoned and
@@ -138,7 +138,7 @@ namespace DevExpress.XtraCharts.Design {
 				}
 			}
 			CodeVariableDeclarationStatement varDecl = new CodeVariableDeclarationStatement(idesc.MemberInfo.DeclaringType, name);
-			varDecl.InitExpression = (CodeExpression)objExp;
+			varDecl.InitExpression = objExp;
 			statements.Add(varDecl);
 			CodeVariableReferenceExpression varRef = new CodeVariableReferenceExpression(name);
 			// An incomplete descriptor leaves properties to assign after construction. For
@@ -165,12 +165,12 @@ namespace DevExpress.XtraCharts.Design {
 			// Every dot-separated segment except the last becomes a nested property reference. The
 			// last segment is the returned property.
 			while (true) {
-				int n = componentPropertyName.IndexOf('.');
-				if (n == -1) {
+				int dotIndex = componentPropertyName.IndexOf('.');
+				if (dotIndex == -1) {
 					break;
 				}
-				propRef = new CodePropertyReferenceExpression(targetObject, componentPropertyName.Substring(0, n));
-				componentPropertyName = componentPropertyName.Substring(n + 1);
+				propRef = new CodePropertyReferenceExpression(targetObject, componentPropertyName.Substring(0, dotIndex));
+				componentPropertyName = componentPropertyName.Substring(dotIndex + 1);
 				targetObject = propRef;
 			}
 			return new CodePropertyReferenceExpression(targetObject, componentPropertyName);
@@ -189,13 +189,13 @@ namespace DevExpress.XtraCharts.Design {
 			return stmt;
 		}
 		CodeAssignStatement SerializeProperty(IDesignerSerializationManager manager, CodeExpression expression, object value, PropertyDescriptor property) {
-			object _value = property.GetValue(value);
+			object propertyValue = property.GetValue(value);
 			CodePropertyReferenceExpression lhs = new CodePropertyReferenceExpression(expression, property.Name);
 			// Tells the value's serializer which property and type it is producing an expression
 			// for. It is popped in finally even when serialization throws.
 			manager.Context.Push(new ExpressionContext(lhs, property.PropertyType, value));
 			try {
-				CodeExpression codeExp = SerializeToExpression(manager, _value);
+				CodeExpression codeExp = SerializeToExpression(manager, propertyValue);
 				// A value that cannot be expressed produces no assignment.
 				return (codeExp == null) ? null : new CodeAssignStatement(lhs, codeExp);
 			}

@@ -217,7 +217,7 @@ namespace DevExpress.XtraCharts.Design {
 			DataFilter dataFilter = (DataFilter)context.Instance;
 			// Types that are not IComparable allow only equality tests, as ordering conditions
 			// cannot be evaluated.
-			if (!typeof(IComparable).IsAssignableFrom(((DataFilter)context.Instance).DataType))
+			if (!typeof(IComparable).IsAssignableFrom(dataFilter.DataType))
 				return new TypeConverter.StandardValuesCollection(new DataFilterCondition[] { 
 					DataFilterCondition.Equal, 
 					DataFilterCondition.NotEqual
@@ -303,8 +303,7 @@ namespace DevExpress.XtraCharts.Design {
 			// A non-chart instance gives a null repository and falls back to the base list.
 			PaletteRepository repository = ChartDesignHelper.GetPaletteRepository(context.Instance as IChartContainer);
 			if (repository != null) {
-				TypeConverter.StandardValuesCollection collection = new TypeConverter.StandardValuesCollection(GetStandardValues(repository));
-				return collection;
+				return new TypeConverter.StandardValuesCollection(GetStandardValues(repository));
 			}
 			return base.GetStandardValues(context);
 		}
@@ -317,8 +316,7 @@ namespace DevExpress.XtraCharts.Design {
 		public override TypeConverter.StandardValuesCollection GetStandardValues(ITypeDescriptorContext context) {
 			AppearanceRepository repository = ChartDesignHelper.GetAppearanceRepository(context.Instance as IChartContainer);
 			if (repository != null) {
-				TypeConverter.StandardValuesCollection collection = new TypeConverter.StandardValuesCollection(repository.Names);
-				return collection;
+				return new TypeConverter.StandardValuesCollection(repository.Names);
 			}
 			return base.GetStandardValues(context);
 		}

@@ -10,15 +10,15 @@ namespace DevExpress.XtraCharts.Design {
 		/// existing key gives false.
 		/// </summary>
 		public static bool GetBooleanRegistryValue(string entry, bool defaultValue) {
-			RegistryKey rk = Registry.CurrentUser.OpenSubKey(XtraChartsRegistryPath);
-			if (rk == null)
+			RegistryKey key = Registry.CurrentUser.OpenSubKey(XtraChartsRegistryPath);
+			if (key == null)
 				return defaultValue;
-			object obj = rk.GetValue(entry);
-			rk.Close();
-			if (obj is bool)
-				return (bool)obj;
+			object value = key.GetValue(entry);
+			key.Close();
+			if (value is bool)
+				return (bool)value;
 			try {
-				return Convert.ToBoolean(obj);
+				return Convert.ToBoolean(value);
 			}
 			catch {
 			}
@@ -26,11 +26,11 @@ namespace DevExpress.XtraCharts.Design {
 		}
 		public static void SetRegistryValue(string entry, bool value) {
 			// CreateSubKey also opens the key when it already exists.
-			RegistryKey rk = Registry.CurrentUser.CreateSubKey(XtraChartsRegistryPath);
-			if (rk == null)
+			RegistryKey key = Registry.CurrentUser.CreateSubKey(XtraChartsRegistryPath);
+			if (key == null)
 				throw new InvalidOperationException();
-			rk.SetValue(entry, value);
-			rk.Close();
+			key.SetValue(entry, value);
+			key.Close();
 		}
 	}
 }
