@@ -44,7 +44,7 @@ namespace DevExpress.XtraCharts {
 
 		#region Properties
 		[
-		DefaultValue(true),
+		DefaultValue(visibleDefault),
 		Description("Gets or sets whether the tickmarks are visible.")
 		]
 		public bool Visible {
@@ -260,13 +260,11 @@ namespace DevExpress.XtraCharts.Native {
 		bool Calculate() {
 			if (!tickmarks.Visible)
 				return false;
-			double[] vals = tickmarks.Axis.GridInfo.Values;
-			rects = CalcRects(vals, tickmarks.Length, tickmarks.Thickness);				
+			rects = CalcRects(tickmarks.Axis.GridInfo.Values, tickmarks.Length, tickmarks.Thickness);				
 			return true;
 		}
 		void RegisterTickmarkInHitTestController(Rectangle rect) {
-			HitTestParams reg =  new HitTestParams(tickmarks.Axis, rect);
-			tickmarks.Axis.Diagram.Chart.HitTestController.Register(reg);
+			tickmarks.Axis.Diagram.Chart.HitTestController.Register(new HitTestParams(tickmarks.Axis, rect));
 		}
 		void DrawRect(Graphics gr, Rectangle rect, Brush brush) {
 			// Each drawn rectangle is registered with the axis as its hit-test object, so a click
@@ -311,10 +309,9 @@ namespace DevExpress.XtraCharts.Native {
 			}
 		}
 		public void CalculateAndDraw(Graphics gr) {
-			bool updated = Calculate();
 			// Minor marks are computed only when the major marks are visible. Otherwise Minors
 			// stays null on this new instance.
-			if (updated) {
+			if (Calculate()) {
 				Draw(gr);
 				minors = new MinorTickmarksViewInfo(this);
 				minors.CalculateAndDraw(gr);
@@ -333,16 +330,14 @@ namespace DevExpress.XtraCharts.Native {
 		bool Calculate() {
 			if (!viewInfo.Tickmarks.MinorVisible) 
 				return false;
-			double[] vals = viewInfo.Tickmarks.Axis.MinorValues;
-			rects = viewInfo.CalcRects(vals, viewInfo.Tickmarks.MinorLength, viewInfo.Tickmarks.MinorThickness);				
+			rects = viewInfo.CalcRects(viewInfo.Tickmarks.Axis.MinorValues, viewInfo.Tickmarks.MinorLength, viewInfo.Tickmarks.MinorThickness);				
 			return true;
 		}
 		void Draw(Graphics gr) {
 			viewInfo.DrawRects(gr, rects);
 		}
 		public void CalculateAndDraw(Graphics gr) {
-			bool updated = Calculate();
-			if (updated)
+			if (Calculate())
 				Draw(gr);
 		}
 	}

@@ -75,8 +75,7 @@ namespace DevExpress.XtraCharts.Native {
             }
         }
         public void CalculateAndDraw(Graphics gr) {
-            bool isDrawen = Calculate(gr);
-            if (isDrawen) Draw(gr);
+            if (Calculate(gr)) Draw(gr);
         }
     }
 }

@@ -129,10 +129,10 @@ namespace DevExpress.XtraCharts.Native {
 		/// must be positive or the loop never ends.
 		/// </summary>
 		void FillValuesListNegative(AxisGridInfo gridInfo, double gridSpacing) {
-			double nextVal = -Math.Floor(Math.Abs(axis.Range.Max) / gridSpacing) * gridSpacing;
+			double startVal = -Math.Floor(Math.Abs(axis.Range.Max) / gridSpacing) * gridSpacing;
 			int nextMul = 0;
 			while(true) {
-				double curVal = nextVal - (gridSpacing * nextMul);
+				double curVal = startVal - (gridSpacing * nextMul);
 				gridInfo.AddValue(curVal);
 				if (curVal < axis.Range.Min) break;
 				nextMul++;
@@ -143,10 +143,10 @@ namespace DevExpress.XtraCharts.Native {
 		/// Example: Min 23 and spacing 10 give 20, 30, and so on.
 		/// </summary>
 		void FillValuesListPositive(AxisGridInfo gridInfo, double gridSpacing) {
-			double nextVal = Math.Floor(axis.Range.Min / gridSpacing) * gridSpacing;
+			double startVal = Math.Floor(axis.Range.Min / gridSpacing) * gridSpacing;
 			int nextMul = 0;
 			while(true) {
-				double curVal = nextVal + (gridSpacing * nextMul);
+				double curVal = startVal + (gridSpacing * nextMul);
 				gridInfo.AddValue(curVal);
 				if (curVal > axis.Range.Max) break;
 				nextMul++;
@@ -346,9 +346,8 @@ namespace DevExpress.XtraCharts.Native {
 		}
 		public void CalculateAndDraw(Graphics gr, AxisViewData viewData) {
 			System.Diagnostics.Debug.Assert(viewData != null, "viewData can't be null");
-			bool calculated = Calculate(viewData);
 			// Areas is set only when interlacing is on, so Draw must not run otherwise.
-			if (calculated) Draw(gr);
+			if (Calculate(viewData)) Draw(gr);
 		}
 	}
 
@@ -408,8 +407,7 @@ namespace DevExpress.XtraCharts.Native {
 		protected abstract Point GetBeginPoint(int offset, int perpendicularOffset);
 		protected abstract Point GetEndPoint(int offset, int perpendicularOffset);
 		public void CalculateAndDraw(Graphics gr) {
-			bool calculated = Calculate();
-			if (calculated) Draw(gr);
+			if (Calculate()) Draw(gr);
 		}
 	}
 

@@ -41,11 +41,11 @@ namespace DevExpress.XtraCharts.Native {
 		/// </summary>
 		public Rectangle[] Rects {
 			get {
-				ArrayList sl = new ArrayList();
+				ArrayList list = new ArrayList();
 				foreach (PointInfo info in pointInfos)
-					sl.Add(info.Rect);
+					list.Add(info.Rect);
 				Rectangle[] result = new Rectangle[pointInfos.Length];
-				sl.CopyTo(result);
+				list.CopyTo(result);
 				return result;
 			}
 		}
@@ -197,8 +197,7 @@ namespace DevExpress.XtraCharts.Native {
 		/// previous set.
 		/// </summary>
 		protected override void Calculate(IPointMapping mapping) {
-			PointInfo[] tmpInfos = CalcPointInfos(mapping);
-			pointInfos = FilterInvalidPointInfos(tmpInfos);
+			pointInfos = FilterInvalidPointInfos(CalcPointInfos(mapping));
 			CreateSeriesLabelViewInfos(mapping);
 		}
 		/// <summary>

@@ -55,8 +55,7 @@ namespace DevExpress.XtraCharts.Native {
 			occupedRegion.Union(r);
 		}
 		public void CalculateAndDraw(Graphics gr, ChartTitleViewData data, Rectangle bounds, Rectangle startBounds, Region occupedRegion) {
-			bool visible = Calculate(data, bounds, startBounds);
-			if (visible)
+			if (Calculate(data, bounds, startBounds))
 				Draw(gr, data, occupedRegion);
 		}
 	}

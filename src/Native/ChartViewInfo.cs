@@ -47,7 +47,7 @@ namespace DevExpress.XtraCharts.Native
 			return false;
 		}
 		void RegisterChartInHitTestController() {
-			HitTestParams hitTestParams = new HitTestParams((IHitTest)chart, bounds);
+			HitTestParams hitTestParams = new HitTestParams(chart, bounds);
 			chart.HitTestController.Register(hitTestParams);
 		}
 		bool Draw(Graphics gr) {
@@ -65,8 +65,7 @@ namespace DevExpress.XtraCharts.Native
 		}
 		public bool CalculateAndDraw(Graphics gr, Rectangle bounds) {
 			// A bounds rectangle that fails the check skips drawing and returns false.
-			bool accomodate = (Calculate(gr, bounds) ? Draw(gr) : false);
-			return accomodate;
+			return Calculate(gr, bounds) ? Draw(gr) : false;
 		}
 	}
 

@@ -75,8 +75,7 @@ namespace DevExpress.XtraCharts.Native {
 		}
 
 		public void CalculateAndDraw(Graphics gr, double constantLineValue) {
-			bool visible = Calculate(gr, constantLineValue);
-			if (visible) 
+			if (Calculate(gr, constantLineValue))
 				Draw(gr);
 		}
 	}

@@ -52,8 +52,7 @@ namespace DevExpress.XtraCharts.Native {
 		}
 		public void CalculateAndDraw(Graphics gr) {
 			// Invisible lines are neither drawn nor registered for hit testing.
-			bool calc = Calculate();
-			if (calc)
+			if (Calculate())
 				Draw(gr);
 		}    
 	}

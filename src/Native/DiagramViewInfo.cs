@@ -63,8 +63,7 @@ namespace DevExpress.XtraCharts.Native {
 
 		public bool CalculateAndDraw(Graphics gr) {
 			// Draw runs only after a successful calculation; otherwise the result is false.
-			bool res = Calculate(gr) ? Draw(gr) : false;
-			return res;
+			return Calculate(gr) ? Draw(gr) : false;
 		}
 	}
 }

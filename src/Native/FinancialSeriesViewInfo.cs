@@ -13,7 +13,7 @@ namespace DevExpress.XtraCharts.Native {
 		void CreateSeriesLabelViewInfos(IPointMapping mapping) {
 			StockSeriesLabelViewInfo[] serLabelInfos = new StockSeriesLabelViewInfo[infos.Length];
 			for(int index = 0; index < infos.Length; index++) {
-				PointF position = (PointF)mapping.InterimPoints2ScreenPoints(new Point[] {infos[index].High})[0];
+				PointF position = mapping.InterimPoints2ScreenPoints(new Point[] {infos[index].High})[0];
 				Color color = View.GetPointSelfColor(index, infos[index].Reduction);
 				serLabelInfos[index] = new StockSeriesLabelViewInfo(View.Label, position, index, color);
 			}

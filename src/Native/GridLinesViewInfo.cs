@@ -37,13 +37,11 @@ namespace DevExpress.XtraCharts.Native {
 		/// </summary>
 		public bool Calculate() {
 			if (!gridLines.Visible) return false;
-			double[] values = gridLines.Axis.GridInfo.Values;
-			CalcPoints(values);
+			CalcPoints(gridLines.Axis.GridInfo.Values);
 			return true;
 		}
 		public void CalculateAndDraw(Graphics gr) {
-			bool success = Calculate();
-			if (success)
+			if (Calculate())
 				Draw(gr);
 		}
 	}

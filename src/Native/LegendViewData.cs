@@ -59,8 +59,7 @@ namespace DevExpress.XtraCharts.Native
 					maxItemWidth = Math.Max(maxItemWidth, ViewData.ItemViewDatas[i].Size.Width);
 
 				// The widest item sets the column width, padded by one spacing on each side.
-				int result = maxItemWidth + ViewData.Legend.SpacingHorizontal * 2;
-				return result;
+				return maxItemWidth + ViewData.Legend.SpacingHorizontal * 2;
 			}
 			protected override int CalcHeight()
 			{
@@ -97,8 +96,7 @@ namespace DevExpress.XtraCharts.Native
 				for (int i = 0; i < ViewData.ItemViewDatas.Length; i++)
 					itemMaxHeight = Math.Max(itemMaxHeight, ViewData.ItemViewDatas[i].Size.Height);
 
-				int result = itemMaxHeight + ViewData.Legend.SpacingVertical * 2;
-				return result;
+				return itemMaxHeight + ViewData.Legend.SpacingVertical * 2;
 			}
 		}
 

@@ -156,8 +156,7 @@ namespace DevExpress.XtraCharts.Native {
 		}
 		public void CalculateAndDraw(Graphics gr, LegendViewData viewData) {
 			Debug.Assert(viewData != null, "viewData can't be null");
-			bool record = Calculate(viewData);
-			if (record)
+			if (Calculate(viewData))
 				Draw(gr, viewData);
 		}
 

@@ -25,8 +25,7 @@ namespace DevExpress.XtraCharts.Native {
 		/// </summary>
 		bool Calculate() {
 			if (!gridLines.MinorVisible) return false;
-			double[] minorValues = gridLines.Axis.MinorValues;
-			CalcPoints(minorValues);
+			CalcPoints(gridLines.Axis.MinorValues);
 			return true;
 		}
 		void Draw(Graphics gr) {
@@ -34,8 +33,7 @@ namespace DevExpress.XtraCharts.Native {
 				gridLines.MinorLineStyle.DrawLine(gr, points1[i], points2[i], gridLines.ActualMinorColor);
 		}
 		public void CalculateAndDraw(Graphics gr) {
-			bool result = Calculate();
-			if (result)
+			if (Calculate())
 				Draw(gr);
 		}
 	}

@@ -81,8 +81,7 @@ namespace DevExpress.XtraCharts.Native {
 				maxLabelSize.Width += label.ColumnIndent;
 			// The widest and tallest labels may come from different points, and both are reserved
 			// on every side.
-			bounds = GraphicUtils.InflateRect(bounds, -maxLabelSize.Width, -maxLabelSize.Height);
-			return bounds;
+			return GraphicUtils.InflateRect(bounds, -maxLabelSize.Width, -maxLabelSize.Height);
 		}
 		RectangleF CorrectBoundsBySizeAndRatio(RectangleF bounds) {
 			double ellipseHeight, ellipseWidth;
@@ -103,7 +102,7 @@ namespace DevExpress.XtraCharts.Native {
 		int CalcNegativeValuesCount() {
 			int result = 0;
 			for (int i = 0; i < View.Series.ActualPoints.Count; i++)
-				if ((double)View.Series.ActualPoints[i][0] < 0)
+				if (View.Series.ActualPoints[i][0] < 0)
 					result++;
 			return result;
 		}
@@ -127,12 +126,12 @@ namespace DevExpress.XtraCharts.Native {
 		int CalcVisiblePointCount(double[] pointValues) {
 			int result = 0;
 			foreach (double val in pointValues)
-				if ((double)val > 0)
+				if (val > 0)
 					result++;
 			return result;
 		}
 		void CreateSeriesLabelViewInfos(IPointMapping mapping) {
-			PieSeriesLabelViewInfo[] li = new PieSeriesLabelViewInfo[pies.Length];
+			PieSeriesLabelViewInfo[] labelViewInfos = new PieSeriesLabelViewInfo[pies.Length];
 			RectangleF labelsBounds = bounds;
 			if (View.Label.Position == PieSeriesLabelPosition.TwoColumns)
 				labelsBounds = GraphicUtils.InflateRect(bounds, View.Label.ColumnIndent, View.Label.ColumnIndent);
@@ -141,33 +140,33 @@ namespace DevExpress.XtraCharts.Native {
 				PieDrawOptions pdo = (PieDrawOptions)SeriesPointDrawOptions[i];
 				PointF labelPoint = CalcSeriesLabelPoint(bounds, pies[i], pdo, normValues[i], visiblePointCount);
 				if (labelPoint.IsEmpty)
-					li[i] = null;
+					labelViewInfos[i] = null;
 				else
-					li[i] = new PieSeriesLabelViewInfo(View.Label, labelsBounds, pies[i].HalfAngle, labelPoint, i, pdo.Color);
+					labelViewInfos[i] = new PieSeriesLabelViewInfo(View.Label, labelsBounds, pies[i].HalfAngle, labelPoint, i, pdo.Color);
 			}
-			View.SetLabelViewInfos(li);
+			View.SetLabelViewInfos(labelViewInfos);
 		}
 		PointF CalcSeriesLabelPoint(RectangleF bounds, Pie pie, PieDrawOptions seriesPointDrawOptions, double pointValue, int visiblePointCount) {
 			// A zero-valued point gets no label, and its entry becomes null.
 			if (pointValue == 0)
 				return PointF.Empty;
-			int maxThickness = seriesPointDrawOptions.Border.GetActualThickness();
+			int borderThickness = seriesPointDrawOptions.Border.GetActualThickness();
 			// The ellipse grows by half the border so an outside label anchors at the border's
 			// outer edge.
-			RectangleF ellipseBounds = GraphicUtils.InflateRect(bounds, maxThickness / 2.0f, maxThickness / 2.0f);
+			RectangleF ellipseBounds = GraphicUtils.InflateRect(bounds, borderThickness / 2.0f, borderThickness / 2.0f);
 			Ellipse ellipse = new Ellipse(ellipseBounds);
 			// This sweep ends at the slice's middle angle, so FinishPoint lies on the rim halfway
 			// across the slice.
-			Pie lsPie = Pie.FromSweepAngle(pie.StartAngle, pie.HalfAngle - pie.StartAngle, ellipse);
-			PointF point = lsPie.FinishPoint;
+			Pie labelPie = Pie.FromSweepAngle(pie.StartAngle, pie.HalfAngle - pie.StartAngle, ellipse);
+			PointF point = labelPie.FinishPoint;
 			if (View.Label.Position == PieSeriesLabelPosition.Inside) {
-				double x = lsPie.CenterPoint.X;
-				double y = lsPie.CenterPoint.Y;
+				double x = labelPie.CenterPoint.X;
+				double y = labelPie.CenterPoint.Y;
 				// With one visible slice, an inside label sits at the pie centre. Otherwise it
 				// sits midway between centre and rim.
 				if (visiblePointCount > 1) {
-					x += (lsPie.FinishPoint.X - lsPie.CenterPoint.X) / 2;
-					y -= (lsPie.CenterPoint.Y - lsPie.FinishPoint.Y) / 2;
+					x += (labelPie.FinishPoint.X - labelPie.CenterPoint.X) / 2;
+					y -= (labelPie.CenterPoint.Y - labelPie.FinishPoint.Y) / 2;
 				}
 				point = new PointF((float)x, (float)y);
 			}

@@ -111,7 +111,7 @@ namespace DevExpress.XtraCharts.Native {
 			// The angle is truncated to whole degrees before conversion, e.g. 45.7 becomes 45.
 			int angle = (int)MathUtils.NormalizeDegree(View.Label.Angle);
 			return new PointSeriesLabelViewInfo(View.Label, MathUtils.Degree2Radian(angle), 
-				(PointF)info.ScreenPoints[0], info.Index, View.GetMarkerSelfColor(info.Index));
+				info.ScreenPoints[0], info.Index, View.GetMarkerSelfColor(info.Index));
 		}
 		protected override DrawOptions CreateSeriesDrawOptions() {
 			return new PointDrawOptions(View);
@@ -122,7 +122,7 @@ namespace DevExpress.XtraCharts.Native {
 				pointViewInfos[i] = new PointViewInfo(i, mapping, this.View);
 				pointViewInfos[i].MarkerViewInfo = MarkerViewInfo.CreateInstance(
 					((PointDrawOptions)SeriesPointDrawOptions[i]).Marker, 
-					(PointF)pointViewInfos[i].ScreenPoints[0], 
+					pointViewInfos[i].ScreenPoints[0], 
 					((IHitTest)View.Series).State);
 			}
 			CreateSeriesLabelViewInfos(mapping);
