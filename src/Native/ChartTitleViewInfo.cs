@@ -25,18 +25,18 @@ namespace DevExpress.XtraCharts.Native {
 			else return false;
 
 		}
-		void Draw(Graphics gr, ChartTitleViewData data,  Region occupedRegion) {
+		void Draw(Graphics gr, ChartTitleViewData data,  Region occupiedRegion) {
 			Rectangle r = data.Rect;
 			if (title.Chart != null) {
 				r.Offset(point);
 				// Only the part of the title not covered by earlier titles can be hit.
 				Region reg = new Region(r);
-				reg.Exclude(occupedRegion);
+				reg.Exclude(occupiedRegion);
 				title.Chart.HitTestController.Register(new HitTestParams(title, reg));
 			}
 			RectangleF saveClip = gr.ClipBounds;
 			// Clips out space already taken so overlapping titles are not drawn over.
-			gr.SetClip(occupedRegion, CombineMode.Exclude);
+			gr.SetClip(occupiedRegion, CombineMode.Exclude);
 			try {
 				using (Brush brush = GraphicUtils.CreateBrush(((IHitTest)title).State, title.ActualTextColor)) {
 					using (StringFormat sf = StringFormat.GenericDefault.Clone() as StringFormat) {
@@ -52,11 +52,11 @@ namespace DevExpress.XtraCharts.Native {
 				gr.SetClip(saveClip);
 			}
 			// Adds this title's area so later titles avoid it; the caller's region is modified.
-			occupedRegion.Union(r);
+			occupiedRegion.Union(r);
 		}
-		public void CalculateAndDraw(Graphics gr, ChartTitleViewData data, Rectangle bounds, Rectangle startBounds, Region occupedRegion) {
+		public void CalculateAndDraw(Graphics gr, ChartTitleViewData data, Rectangle bounds, Rectangle startBounds, Region occupiedRegion) {
 			if (Calculate(data, bounds, startBounds))
-				Draw(gr, data, occupedRegion);
+				Draw(gr, data, occupiedRegion);
 		}
 	}
 }

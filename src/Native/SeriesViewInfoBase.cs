@@ -20,11 +20,11 @@ namespace DevExpress.XtraCharts.Native {
 		public SeriesViewInfoBase(SeriesViewBase view) {
 			this.view = view;
 		}
-		void RiseCustomDrawSeries() {
+		void RaiseCustomDrawSeries() {
 			CustomDrawSeriesEventArgs args = new CustomDrawSeriesEventArgs(View.Series, seriesDrawOptions);
 			View.Chart.Container.OnCustomDrawSeries(args);
 		}
-		void RiseCustomDrawSeriesPoint() {
+		void RaiseCustomDrawSeriesPoint() {
 			for(int i = 0; i < seriesPointDrawOptions.Length; i++) {
 				CustomDrawSeriesPointEventArgs args = 
 					new CustomDrawSeriesPointEventArgs(View.Series.ActualPoints[i], View.Series, seriesPointDrawOptions[i]);
@@ -49,9 +49,9 @@ namespace DevExpress.XtraCharts.Native {
 		/// </summary>
 		void CalculateDrawOptions() {
 			seriesDrawOptions = CreateSeriesDrawOptions();
-			RiseCustomDrawSeries();
+			RaiseCustomDrawSeries();
 			CreateSeriesPointDrawOptions();
-			RiseCustomDrawSeriesPoint();
+			RaiseCustomDrawSeriesPoint();
 		}
 		protected void RegisterInHitTestController(Region rgn) {
 			Debug.Assert(!(view == null), "View can't be null!");

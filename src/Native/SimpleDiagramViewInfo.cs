@@ -95,8 +95,8 @@ namespace DevExpress.XtraCharts.Native {
 			protected abstract Rectangle ConstructRectangle(int layoutX, int layoutY, int layoutWidth, int layoutHeight);
 			#endregion
 			#region private methods
-			int CalcRowCount(int intergalRowCount, int fractionalAreaCount) {
-				int rowCount = intergalRowCount;
+			int CalcRowCount(int integralRowCount, int fractionalAreaCount) {
+				int rowCount = integralRowCount;
 				if (fractionalAreaCount > 0) rowCount++;
 
 				return rowCount;

@@ -32,8 +32,8 @@ namespace DevExpress.XtraCharts.Native {
 				double argument = GetArgument(index);
 				// The label sits at the middle of the segment. The fixed offset used for the
 				// rectangle is not applied here.
-				Point lablePoint = mapping.GetScreenPoint(argument, CalcCenterValue(actualValue, zeroValue));
-				return new StackedBarSeriesLabelViewInfo(View.Label, lablePoint, index, GetDrawOptions(index).Color);
+				Point labelPoint = mapping.GetScreenPoint(argument, CalcCenterValue(actualValue, zeroValue));
+				return new StackedBarSeriesLabelViewInfo(View.Label, labelPoint, index, GetDrawOptions(index).Color);
 			}
 			else
 				return null;
