@@ -82,8 +82,8 @@ namespace DevExpress.XtraCharts {
         /// Offset1 and Offset2 are the two parts of the thickness as split by ThicknessUtils.
         /// Together they cover the whole thickness.
         /// </summary>
-        internal int Offset1 { get { int h1, h2; ThicknessUtils.SplitToHalfs(thickness, this, out h1, out h2); return h1; } }
-        internal int Offset2 { get { int h1, h2; ThicknessUtils.SplitToHalfs(thickness, this, out h1, out h2); return h2; } }
+        internal int Offset1 { get { int h1, h2; ThicknessUtils.SplitToHalves(thickness, this, out h1, out h2); return h1; } }
+        internal int Offset2 { get { int h1, h2; ThicknessUtils.SplitToHalves(thickness, this, out h1, out h2); return h2; } }
 
         internal XYDiagram Diagram { get { return (XYDiagram)Owner; } }
 
@@ -387,7 +387,7 @@ namespace DevExpress.XtraCharts {
             viewData = CreateViewData();
             viewData.Calculate(gr, diagramBounds);
         }
-        void ExchangeHalfs(ref int half1, ref int half2) {
+        void ExchangeHalves(ref int half1, ref int half2) {
             int tmp = half1;
             half1 = half2;
             half2 = tmp;
@@ -524,7 +524,7 @@ namespace DevExpress.XtraCharts {
             int half = constantLineThickness / 2;
             int halfAdd = constantLineThickness - half;
             if (placeUnderLine)
-                ExchangeHalfs(ref half, ref halfAdd);
+                ExchangeHalves(ref half, ref halfAdd);
             return Vertical ? (Reverse ? halfAdd : half) : (Reverse ? half : halfAdd);
         }
         internal int GetTextSize(Rectangle bounds) {

@@ -76,15 +76,15 @@ namespace DevExpress.XtraCharts {
 		/// Negative values take no room. With no positive value every slice is empty and the view
 		/// info shows its warning instead.
 		/// </summary>
-		internal void CalcNormValuesAndSumm(out double[] normValues, out double normSumm) {
+		internal void CalcNormValuesAndSum(out double[] normValues, out double normSum) {
 			normValues = new double[Series.ActualPoints.Count];
-			normSumm = 0;
+			normSum = 0;
 			for (int i = 0; i < normValues.Length; i++) {
 				normValues[i] = Math.Max(0, Series.ActualPoints[i][0]);
-				normSumm += normValues[i];
+				normSum += normValues[i];
 			}
-			if (normSumm == 0)
-				normSumm = 1;
+			if (normSum == 0)
+				normSum = 1;
 		}
 		internal void DrawAdditionalContent(Graphics gr, Pie pie) {
 			HitTestState state = ((IHitTest)Series).State;
@@ -104,9 +104,9 @@ namespace DevExpress.XtraCharts {
 			if (!pointOptions.PercentOptions.ValueAsPercent)
 				return base.GetPointText(pointIndex);
 			double[] normValues;
-			double normSumm;
-			CalcNormValuesAndSumm(out normValues, out normSumm);
-			return pointOptions.PercentOptions.FormatShare(normValues[pointIndex] / normSumm);
+			double normSum;
+			CalcNormValuesAndSum(out normValues, out normSum);
+			return pointOptions.PercentOptions.FormatShare(normValues[pointIndex] / normSum);
 		}
 		protected internal override SeriesViewInfoBase CreateSeriesViewInfo() {
 			return new PieSeriesViewInfo(this);

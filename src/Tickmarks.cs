@@ -292,7 +292,7 @@ namespace DevExpress.XtraCharts.Native {
 			int half1, half2;
 			// The thickness is split around the value position: one part extends to the negative
 			// side, the other to the positive side.
-			ThicknessUtils.SplitToHalfs(thickness, tickmarks.Axis, out half1, out half2);
+			ThicknessUtils.SplitToHalves(thickness, tickmarks.Axis, out half1, out half2);
 			for (int i = 0; i < vals.Length; i++) {
 				Point p1 = CalcPoint(vals[i], offset1, -half1);
 				Point p2 = CalcPoint(vals[i], offset2, half2);

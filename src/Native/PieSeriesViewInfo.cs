@@ -106,7 +106,7 @@ namespace DevExpress.XtraCharts.Native {
 					result++;
 			return result;
 		}
-		Pie[] CalcPies(double[] normValues, double normSumm) {
+		Pie[] CalcPies(double[] normValues, double normSum) {
 			Ellipse ellipse = new Ellipse(bounds);
 			double angle =
 				MathUtils.NormalizeRadian(MathUtils.Degree2Radian(View.Rotation));
@@ -116,7 +116,7 @@ namespace DevExpress.XtraCharts.Native {
 			Pie[] pies = new Pie[normValues.Length];
 			double curAngle = angle;
 			for (int i = 0; i < normValues.Length; i++) {
-				pies[i] = Pie.FromAreaRatio(curAngle, normValues[i] / normSumm, ellipse);
+				pies[i] = Pie.FromAreaRatio(curAngle, normValues[i] / normSum, ellipse);
 				// Slices are contiguous: each starts where the previous ended, with area
 				// proportional to value over sum.
 				curAngle = pies[i].FinishAngle;
@@ -248,9 +248,9 @@ namespace DevExpress.XtraCharts.Native {
 			if (!GraphicUtils.CheckRectangle(this.bounds))
 				return false;
 			try {
-				double normSumm;
-				View.CalcNormValuesAndSumm(out normValues, out normSumm);
-				pies = CalcPies(normValues, normSumm);
+				double normSum;
+				View.CalcNormValuesAndSum(out normValues, out normSum);
+				pies = CalcPies(normValues, normSum);
 				CreateSeriesLabelViewInfos(null);
 			}
 			catch (ArithmeticException) {

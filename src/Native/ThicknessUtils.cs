@@ -8,7 +8,7 @@ namespace DevExpress.XtraCharts.Native {
 		/// axis runs flipped on screen: a vertical axis that is not reversed, or a horizontal one
 		/// that is.
 		/// </summary>
-		internal static void SplitToHalfs(int thickness, Axis axis, out int half1, out int half2) {
+		internal static void SplitToHalves(int thickness, Axis axis, out int half1, out int half2) {
 			int half = thickness / 2;
 			bool flipped = axis.Vertical ? !axis.Reverse : axis.Reverse;
 			half1 = flipped ? thickness - 1 - half : half;
