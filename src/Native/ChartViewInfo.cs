@@ -56,12 +56,12 @@ namespace DevExpress.XtraCharts.Native
 				chart.FillStyle, chart.BackImage);
 			chart.Titles.DrawContent(gr, innerBounds);
 			// When the diagram reports true, the legend and border are not drawn.
-			bool accomodate = chart.DrawDiagram(gr);
-			if(!accomodate) {
+			bool accommodate = chart.DrawDiagram(gr);
+			if(!accommodate) {
 				chart.Legend.DrawContent(gr, chart.Diagram);
 				chart.Border.DrawContent(gr, bounds, ((IHitTest)chart).State, true, -1, chart.BorderColorFromAppearance);
 			}
-			return accomodate;
+			return accommodate;
 		}
 		public bool CalculateAndDraw(Graphics gr, Rectangle bounds) {
 			// A bounds rectangle that fails the check skips drawing and returns false.
